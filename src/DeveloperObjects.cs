@@ -1,0 +1,12 @@
+using UnityEngine;
+
+
+public class DeveloperObjects : MonoBehaviour
+{
+
+
+	void Start()
+	{
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to the base event.
+/// </summary>
+public class ECCustomizeEvent : ECEvent
+{
+}

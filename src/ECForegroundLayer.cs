@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Pins the layer to its parent's origin every frame, in the editor as well.
+/// </summary>
+[ExecuteInEditMode]
+public class ECForegroundLayer : MonoBehaviour
+{
+	public Vector2 Size;
+	
+	void Update()
+	{
+		this.transform.localPosition = Vector3.zero;
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Pins the layer to its parent's origin every frame, in the editor as well.
+/// </summary>
+[ExecuteInEditMode]
+public class ECGameLayer : MonoBehaviour
+{
+	void Update()
+	{
+		this.transform.localPosition = Vector3.zero;
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ECItemEventData : MonoBehaviour
+{
+	void Start()
+	{
+	
+	}
+	
+	void Update()
+	{
+	
+	}
+}

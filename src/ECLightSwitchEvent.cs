@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds only settings and adds no behaviour.
+/// </summary>
+public class ECLightSwitchEvent : ECTouchEvent
+{
+	public bool IsCustomizeMark;
+	public bool Flash;
+}

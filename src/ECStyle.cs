@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Holds an event status value only.
+/// </summary>
+public class ECStyle : MonoBehaviour
+{
+    public ECEventStatus Status;
+}

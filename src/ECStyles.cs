@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; has no behaviour.
+/// </summary>
+public class ECStyles : MonoBehaviour {
+    
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour beyond ECEvent.
+/// </summary>
+public class ECThunderEvent : ECEvent
+{
+}
