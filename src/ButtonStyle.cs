@@ -160,7 +160,7 @@ public class ButtonStyle : ScriptableObject
 			}
 
 			// 押下時に音を鳴らす
-			if (pressed && onPressedPlay != Sounds.Non)
+			if (pressed && onPressedPlay != Sounds.None)
 			{
 				GameManager.Sound.PlaySE(onPressedPlay);
 			}

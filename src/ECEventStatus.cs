@@ -10,5 +10,12 @@ public enum ECEventStatus
 	/// <summary>
 	/// Finished, but with no visible result.
 	/// </summary>
-	CompleteHidden
+	CompleteHidden,
+
+	// The same values under the names the events use.
+	None = 0,
+	Starting = 1,
+	Opend = 2,
+	FinishAll = 3,
+	Over = 4
 }

@@ -9,4 +9,10 @@ public class FlagStatus
     public const int Start = 1;
     public const int Complete = 2;
     public const int CompleteHidden = 4;
+
+    // The same values under the names the events use.
+    public const int UnTouched = 0;
+    public const int UnLocked = 1;
+    public const int Touched = 2;
+    public const int Cleared = 4;
 }

@@ -76,4 +76,9 @@ public class GameControllerBase : MonoBehaviour, IGameController
     {
         Debug.Log("GameQuit");
     }
+
+    public virtual void GameBack()
+    {
+        Debug.Log("GameBack");
+    }
 }

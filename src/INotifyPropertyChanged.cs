@@ -1,3 +1,5 @@
+using System.ComponentModel;
+
 /// <summary>
 /// Declared here instead of the System.ComponentModel version, while still using that namespace's
 /// event argument type.

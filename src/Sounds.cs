@@ -52,5 +52,19 @@ public enum Sounds
 	se_title,
 	se_tv_noiz,
 	se_tv_off,
-	se_window_open
+	se_window_open,
+	se_phone_01,
+	se_phone_02,
+	se_phone_03,
+	se_phone_04,
+	se_phone_05,
+	se_phone_06,
+	se_phone_07,
+	se_phone_08,
+	se_phone_09,
+	se_phone_10,
+	se_phone_11,
+	se_phone_12,
+	se_phone_13,
+	se_phone_14
 }

@@ -321,7 +321,7 @@ public class StartupPanel : Panel
 			{
 				completedCount++;
 				
-				if(FlagManager.Instance.GetFlagStatus(flags[i]) == EventFlagStatus.Completed)
+				if(FlagManager.Instance.GetFlagStatus(flags[i]) == FlagStatus.Complete)
 				{
 					currentCount++;
 				}

@@ -96,7 +96,7 @@ public class TextPanel : Panel
 		string key = tk;
 		
 		// While choko_splited is Started, a key ending in "_A" is swapped for its "_B" variant.
-		if(key.EndsWith("_A") && FlagManager.Instance.GetFlagStatus(ECEventFlags.choko_splited) == EventFlagStatus.Started)
+		if(key.EndsWith("_A") && FlagManager.Instance.GetFlagStatus(ECEventFlags.choko_splited) == FlagStatus.Start)
 		{
 			key = key.Remove(key.Length-2) + "_B";
 		}
