@@ -36,7 +36,11 @@ namespace UnityEngine.StandIn
         /// <summary>Forgets every object, coroutine and pending call, and resets time, input and the log, for a fresh start.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in sObjects) go.mDestroyed = true;
+            foreach (GameObject go in sObjects)
+            {
+                go.mDestroyed = true;
+                foreach (Component c in go.mComponents) c.mDestroyed = true;
+            }
             sObjects.Clear(); sBehaviours.Clear(); sCoroutines.Clear(); sDestroyQueue.Clear(); sInvokes.Clear();
             Time.Reset(); InputDriver.Reset(); Application.sQuit = false; Debug.Messages.Clear();
             Resources.Clear();
