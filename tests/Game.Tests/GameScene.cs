@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using Object = UnityEngine.Object;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game's main scene on a fresh engine, with its own PlayerPrefs file, driven in simulated time.</summary>
+public static class GameScene
+{
+    /// <summary>A new PlayerPrefs file (no saved data); values set in <paramref name="prefs"/> are saved to it before the start.</summary>
+    public static string NewPrefs(Action prefs = null)
+    {
+        Prefs.Path = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".json");
+        if (prefs != null)
+        {
+            prefs();
+            PlayerPrefs.Save();
+            Prefs.Path = Prefs.Path;
+        }
+        return Prefs.Path;
+    }
+
+    /// <summary>Resets the engine and the game's statics that outlive it, builds the main scene and runs its first frame.</summary>
+    public static void Start(string prefsPath = null)
+    {
+        Prefs.Path = prefsPath ?? NewPrefs();
+        Engine.Reset();
+        FlagManager.mInstance = null;
+        typeof(NotificationCenter).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        ECFDeskGotoEvent.CurrentPassword = string.Empty;
+        Debug.Echo = false;
+        MainScene.Build();
+        Engine.Step(1f / 60f);
+    }
+
+    /// <summary>Runs the player loop for the given simulated seconds.</summary>
+    public static void Run(float seconds) { Engine.Run(seconds); }
+
+    /// <summary>The log lines that report an exception or an error.</summary>
+    public static string[] Errors() { return Debug.Messages.FindAll(m => m.StartsWith("Exception:") || m.StartsWith("Error:")).ToArray(); }
+
+    /// <summary>The first live object of the type in the scene (an instantiated panel, say), or null.</summary>
+    public static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
+}
