@@ -160,6 +160,7 @@ public static class MainScene
         save.ContentHeight = 120;
         save.ItemParent = Add<Transform>("Items", save.transform, 0, 400);
         var saveItem = Template(Add<SaveDataItem>("SaveDataItem", null));
+        saveItem.gameObject.layer = UI;
         foreach (Button b in Buttons(saveItem.transform, 140, ("LoadGameData", -200, 0), ("SaveGameData", 0, 0), ("DeleteGameData", 200, 0))) b.Receiver = saveItem.gameObject;
         save.SaveDataItemPrefab = saveItem;
 
