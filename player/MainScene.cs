@@ -11,6 +11,7 @@ public static class MainScene
 {
     static readonly int UI = LayerMask.NameToLayer("UI");
     static readonly List<GameObject> sRoots = new List<GameObject>();
+    static PlayerDatas sPlayer;
 
     /// <summary>Loads the main scene: no life cycle runs until every object is built and wired.</summary>
     public static void Build() { Engine.LoadScene(Create); }
@@ -48,7 +49,7 @@ public static class MainScene
         md.navigationTable = Table<NavigationTable>("NavigationTable");
         md.scrapTable = Table<ScrapTable>("ScrapTable");
         md.saveTable = Table<SaveTable>("SaveTable");
-        Add<PlayerDatas>("PlayerDatas", null);
+        sPlayer = Add<PlayerDatas>("PlayerDatas", null);
         Add<Navigation>("Navigation", null);
         Add<ItemManager>("ItemManager", null);
         var game = gm.Game = Add<GameController>("GameController", null);
@@ -96,6 +97,7 @@ public static class MainScene
         hud.VideoAdsX1 = Btn(hud.transform, "Movie", -280, 580).gameObject;
         hud.VideoAdsX2 = Btn(hud.transform, "Movie", -280, 580).gameObject;
         hud.CoinIcon = Add<tk2dSprite>("CoinIcon", hud.transform, -160, 580).transform;
+        hud.CoinValue = CoinLabel(hud.transform);
 
         var bag = gui.Bag = Panel<BagPanel>("BagPanel", g, -10, ("Equip", 0, -400), ("Combine", -200, -400), ("Dismantle", 200, -400), ("Hide", 300, 560));
         bag.gameObject.SetActive(true);
@@ -126,6 +128,7 @@ public static class MainScene
         map.Me.gameObject.AddComponent<Animation>();
 
         var shop = gui.Shop = Panel<ShopPanel>("ShopPanel", g, -30, ("Hide", 300, 560));
+        shop.CoinLabel = CoinLabel(shop.transform);
         string[] products = Enum.GetNames(typeof(PurchaseItems));
         for (int i = 0; i < products.Length; i++) Btn(shop.transform, "Buy", 0, 400 - i * 100, 400).Tag = Add<Transform>(products[i], shop.transform).gameObject;
         shop.MovieButton = Btn(shop.transform, "Movie", 0, -450, 400).gameObject;
@@ -133,7 +136,9 @@ public static class MainScene
         var hint = gui.Hint = Panel<HintPanel>("HintPanel", g, -20, ("ShowShop", -200, -500), ("Hide", 300, 560));
         hint.MovieButton = Btn(hint.transform, "ShowMovie", 100, -500, 300).GetComponent<tk2dSprite>();
         hint.HintParent = Add<Transform>("Hints", hint.transform, 0, 400);
+        hint.CoinLabel = CoinLabel(hint.transform);
         hint.Detail = Panel<HintDetailPanel>("HintDetailPanel", hint.transform, -10, ("Hide", 300, 560));
+        hint.Detail.transform.Find("Hide").GetComponent<Button>().Receiver = hint.Detail.gameObject;
         var hintItem = Template(Btn<HintItem>(null, "HintItem", 0, 0, 600, "ShowHint"));
         hintItem.Receiver = hintItem.gameObject;
         hint.HintItemPrefab = hintItem;
@@ -193,6 +198,16 @@ public static class MainScene
         text.Text.SpriteText = text.Text.GetComponent<tk2dTextMesh>();
         text.Back = Add<tk2dSlicedSprite>("Back", text.transform);
         return text;
+    }
+
+    // A coin count bound to PlayerDatas.Coin.
+    static tk2dTextMesh CoinLabel(Transform parent)
+    {
+        var label = Add<Label>("CoinLabel", parent, -100, 580);
+        label.Source = sPlayer;
+        label.Property = "Coin";
+        label.Format = "x{0}";
+        return label.gameObject.AddComponent<tk2dTextMesh>();
     }
 
     // MessageDialog's view: a text, Yes/No/OK buttons that send to the dialog, a back that takes the taps around them.

@@ -131,7 +131,9 @@ public class GameClassTests
         Tap(-280, 580, 1f);                             // HUD: the movie; the ad finishes and uses the count up
         Assert.Equal(0, GameController.Instance.movieCount);
         Assert.True(PlayerDatas.Instance.Coin > 10);
+        Assert.Equal("x" + PlayerDatas.Instance.Coin, GUIGroup.Instance.HUD.CoinValue.text);
         Tap(140, -580);                                 // HUD: Shop
+        Assert.Equal("x" + PlayerDatas.Instance.Coin, shop.CoinLabel.text);
         Assert.Matches("^(30:00|29:5[0-9])$", shop.TimeText.text);
         Assert.False(shop.MovieButton.activeSelf);
 
