@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public class Camera : Behaviour
     {
         const float NearClip = 0.3f;
@@ -14,11 +12,6 @@ namespace UnityEngine
         public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
         public float aspect { get { return mAspect ?? (float)Screen.width / Screen.height; } set { mAspect = value; } }
-        public float fieldOfView { get; set; } = 60f;
-        public float depth { get; set; }
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public int cullingMask { get; set; } = -1;
         public RenderTexture targetTexture { get; set; }
         public void Render() { }
 
@@ -33,16 +26,6 @@ namespace UnityEngine
             }
         }
 
-        public static Camera[] allCameras
-        {
-            get
-            {
-                var found = new List<Camera>();
-                foreach (GameObject go in StandIn.Engine.SceneObjects())
-                    if (go.activeInHierarchy) foreach (Camera c in go.GetComponents<Camera>()) if (c.enabled) found.Add(c);
-                return found.ToArray();
-            }
-        }
 
         // Viewport (0..1, z = distance along forward) to world and back.
         public Vector3 ViewportToWorldPoint(Vector3 v)

@@ -134,16 +134,5 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.SceneObjects()) if (go.activeInHierarchy && go.tag == tag) return go;
-            return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var found = new List<GameObject>();
-            foreach (GameObject go in Engine.SceneObjects()) if (go.activeInHierarchy && go.tag == tag) found.Add(go);
-            return found.ToArray();
-        }
     }
 }

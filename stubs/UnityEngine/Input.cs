@@ -9,7 +9,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -17,7 +16,7 @@ namespace UnityEngine
     {
         internal static Vector3 sMousePosition;
         internal static readonly bool[] sHeld = new bool[3], sDown = new bool[3], sUp = new bool[3];
-        internal static readonly HashSet<KeyCode> sKeys = new HashSet<KeyCode>(), sKeysDown = new HashSet<KeyCode>(), sKeysUp = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> sKeys = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> sAxes = new Dictionary<string, float>();
         internal static readonly List<Touch> sTouches = new List<Touch>();
 
@@ -26,14 +25,11 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return sDown[button]; }
         public static bool GetMouseButtonUp(int button) { return sUp[button]; }
         public static bool GetKey(KeyCode key) { return sKeys.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return sKeysDown.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return sKeysUp.Contains(key); }
         public static bool GetButton(string buttonName) { return sAxes.TryGetValue(buttonName, out float v) && v != 0f; }
         public static float GetAxis(string axisName) { return sAxes.TryGetValue(axisName, out float v) ? v : 0f; }
         public static int touchCount { get { return sTouches.Count; } }
         public static Touch[] touches { get { return sTouches.ToArray(); } }
         public static Touch GetTouch(int index) { return sTouches[index]; }
-        public static bool multiTouchEnabled { get; set; } = true;
         public static Vector3 acceleration { get; internal set; } = new Vector3(0f, -1f, 0f);
     }
 
@@ -41,10 +37,7 @@ namespace UnityEngine
     {
         public static int width { get; internal set; } = 720;
         public static int height { get; internal set; } = 1280;
-        public static float dpi { get { return 320f; } }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        public static int sleepTimeout { get; set; }
-        public static bool fullScreen { get; set; } = true;
     }
 }
 
@@ -76,9 +69,8 @@ namespace UnityEngine.StandIn
         public static void SetTouches(params Touch[] touches) { sPending.Add(() => { Input.sTouches.Clear(); Input.sTouches.AddRange(touches); }); }
 
         /// <summary>Holds a key down from the next frame until ReleaseKey.</summary>
-        public static void PressKey(KeyCode key) { sPending.Add(() => { Input.sKeys.Add(key); Input.sKeysDown.Add(key); }); }
-        public static void ReleaseKey(KeyCode key) { sPending.Add(() => { Input.sKeys.Remove(key); Input.sKeysUp.Add(key); }); }
-        public static void SetAxis(string name, float value) { sPending.Add(() => Input.sAxes[name] = value); }
+        public static void PressKey(KeyCode key) { sPending.Add(() => { Input.sKeys.Add(key); }); }
+        public static void ReleaseKey(KeyCode key) { sPending.Add(() => { Input.sKeys.Remove(key); }); }
         /// <summary>Types text into the open on-screen keyboard and closes it (done) in the next frame.</summary>
         public static void Type(string text) { sPending.Add(() => { TouchScreenKeyboard k = TouchScreenKeyboard.sOpen; if (k != null) { k.text = text; k.done = true; } }); }
 
@@ -97,7 +89,6 @@ namespace UnityEngine.StandIn
         internal static void EndFrame()
         {
             for (int i = 0; i < 3; i++) Input.sDown[i] = Input.sUp[i] = false;
-            Input.sKeysDown.Clear(); Input.sKeysUp.Clear();
         }
 
         internal static void Reset()

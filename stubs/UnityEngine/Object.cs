@@ -15,7 +15,6 @@ namespace UnityEngine
         public virtual string name { get { return mName; } set { mName = value; } }
         public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() { return mId; }
         public override int GetHashCode() { return mId; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && mDestroyed; }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
@@ -31,8 +30,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.QueueDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
-        public static void DontDestroyOnLoad(Object target) { }
 
         public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Instantiate(original, null, position, rotation); }

@@ -78,11 +78,6 @@ namespace UnityEngine
             if (!sLayers.TryGetValue(layerName, out int layer)) sLayers[layerName] = layer = sNextLayer++;
             return layer;
         }
-        public static string LayerToName(int layer)
-        {
-            foreach (KeyValuePair<string, int> pair in sLayers) if (pair.Value == layer) return pair.Key;
-            return "";
-        }
     }
 
     public static class Physics

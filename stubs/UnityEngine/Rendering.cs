@@ -9,7 +9,6 @@ namespace UnityEngine
         Material mShared;
         [NonSerialized] bool mInstanced;
 
-        public Material sharedMaterial { get { return mShared; } set { mShared = value; mInstanced = false; } }
         // The first read gives this renderer its own copy of the shared material (a default one when there is none).
         public Material material
         {
@@ -56,7 +55,6 @@ namespace UnityEngine
         Mesh mShared;
         [NonSerialized] bool mInstanced;
 
-        public Mesh sharedMesh { get { return mShared; } set { mShared = value; mInstanced = false; } }
         // The first read gives this filter its own copy of the shared mesh (a new empty one when there is none).
         public Mesh mesh
         {
@@ -126,7 +124,6 @@ namespace UnityEngine
         public void Apply() { }
         // The pixels are blank, so the encoders give a small fixed image header's worth of bytes.
         public byte[] EncodeToJPG() { return new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 }; }
-        public byte[] EncodeToPNG() { return new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }; }
     }
 
     public class RenderTexture : Texture
@@ -139,7 +136,6 @@ namespace UnityEngine
     {
         internal Sprite() { }
         public Texture2D texture { get; internal set; }
-        public Rect rect { get; internal set; }
     }
 
     public class Font : Object { }

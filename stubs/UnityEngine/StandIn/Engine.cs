@@ -15,11 +15,8 @@ namespace UnityEngine.StandIn
         static readonly List<MonoBehaviour> sBehaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> sCoroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> sDestroyQueue = new List<KeyValuePair<Object, float>>();
-        static readonly List<InvokeEntry> sInvokes = new List<InvokeEntry>();
         static readonly Dictionary<string, MethodInfo> sMethods = new Dictionary<string, MethodInfo>();
         static int sLoading;
-
-        class InvokeEntry { public MonoBehaviour Owner; public string Method; public float At; public float Repeat; }
 
         /// <summary>Builds objects as a scene load does: no life cycle runs until build returns, then every active object wakes.</summary>
         public static void LoadScene(Action build)
@@ -41,7 +38,7 @@ namespace UnityEngine.StandIn
                 go.mDestroyed = true;
                 foreach (Component c in go.mComponents) c.mDestroyed = true;
             }
-            sObjects.Clear(); sBehaviours.Clear(); sCoroutines.Clear(); sDestroyQueue.Clear(); sInvokes.Clear();
+            sObjects.Clear(); sBehaviours.Clear(); sCoroutines.Clear(); sDestroyQueue.Clear();
             Time.Reset(); InputDriver.Reset(); Application.sQuit = false; Debug.Messages.Clear();
             Resources.Clear();
         }
@@ -58,7 +55,6 @@ namespace UnityEngine.StandIn
                     Call(mb, "Start");
                 }
             ForEachStarted("Update");
-            RunInvokes();
             StepCoroutines(false);
             ForEachStarted("LateUpdate");
             StepCoroutines(true);
@@ -179,7 +175,6 @@ namespace UnityEngine.StandIn
                 if (mb.mEnabledCalled) { mb.mEnabledCalled = false; Call(mb, "OnDisable"); }
                 if (mb.mAwoken) Call(mb, "OnDestroy");
                 StopCoroutines(mb, x => true);
-                CancelInvoke(mb, null);
                 sBehaviours.Remove(mb);
             }
             c.mDestroyed = true;
@@ -215,7 +210,7 @@ namespace UnityEngine.StandIn
             return true;
         }
 
-        // --- coroutines and Invoke ---
+        // --- coroutines ---
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
@@ -270,23 +265,6 @@ namespace UnityEngine.StandIn
         internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
         {
             foreach (Coroutine c in sCoroutines.ToArray()) if (c.Owner == (object)owner && match(c)) Finish(c);
-        }
-
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
-        {
-            sInvokes.Add(new InvokeEntry { Owner = owner, Method = method, At = Time.time + time, Repeat = repeat });
-        }
-        internal static void CancelInvoke(MonoBehaviour owner, string method) { sInvokes.RemoveAll(e => e.Owner == (object)owner && (method == null || e.Method == method)); }
-        internal static bool IsInvoking(MonoBehaviour owner, string method) { return sInvokes.Exists(e => e.Owner == (object)owner && (method == null || e.Method == method)); }
-
-        static void RunInvokes()
-        {
-            foreach (InvokeEntry e in sInvokes.ToArray())
-            {
-                if (e.At > Time.time || !sInvokes.Contains(e)) continue;
-                if (e.Repeat > 0f) e.At += e.Repeat; else sInvokes.Remove(e);
-                if (!e.Owner.mDestroyed && e.Owner.gameObject.activeInHierarchy) CallMessage(e.Owner, e.Method, null);
-            }
         }
 
         // --- Instantiate ---
