@@ -6,12 +6,7 @@ using Xunit;
 // The shipped data (src/Resources) read through the paths the game uses, driving the game's jobs.
 public class DataTests
 {
-    // UI world (x, y) to the screen point the input driver taps.
-    static void Tap(float x, float y)
-    {
-        InputDriver.Tap(new Vector3(x + 360, y + 640, 0));
-        GameScene.Run(0.1f);
-    }
+    static void Tap(float x, float y) { GameScene.Tap(x, y, 0.1f); }
 
     [Fact]
     public void FlagManagerReadsTheFlagTableWithSavedValuesAndAMarkFiresItsTrigger()
@@ -140,12 +135,7 @@ public class DataTests
         });
         GameScene.Start(prefs);
         // A blank corridor room where the scene file would have one (rooms are engine scenes, not written).
-        var room = new GameObject("floor4").AddComponent<ECScene>();
-        room.SceneCameraPrefab = new GameObject("SceneCamera").AddComponent<Camera>();
-        Engine.MarkTemplate(room.SceneCameraPrefab.gameObject);
-        new GameObject("Background").AddComponent<ECBackgroundLayer>().transform.SetParent(room.transform);
-        new GameObject("Events").AddComponent<ECEventLayer>().transform.SetParent(room.transform);
-        Assets.Register("scenes/floor4", room.gameObject);
+        GameScene.Room("floor4");
         GameScene.Run(1f);
 
         Tap(0, -200);                 // title: GameContinue, into the saved room on the fourth floor

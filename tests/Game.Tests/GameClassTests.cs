@@ -15,26 +15,11 @@ public class GameClassTests
     static void StartSavedGame(string prefs)
     {
         GameScene.Start(prefs);
-        Room("room_f");
+        GameScene.Room("room_f");
         GameScene.Run(1f);
     }
 
-    // The room prefab LoadScene instantiates: the scene root with its two layers and camera prefab.
-    static void Room(string name)
-    {
-        var room = Engine.MarkTemplate(new GameObject(name)).AddComponent<ECScene>();
-        new GameObject("Background").AddComponent<ECBackgroundLayer>().transform.SetParent(room.transform);
-        new GameObject("Events").AddComponent<ECEventLayer>().transform.SetParent(room.transform);
-        room.SceneCameraPrefab = Engine.MarkTemplate(new GameObject("SceneCamera")).AddComponent<Camera>();
-        Assets.Register("scenes/" + name, room.gameObject);
-    }
-
-    // Taps the UI at world (x, y) and lets the panels react.
-    static void Tap(float x, float y, float seconds = 0.5f)
-    {
-        InputDriver.Tap(new Vector2(x + 360, y + 640));
-        GameScene.Run(seconds);
-    }
+    static void Tap(float x, float y, float seconds = 0.5f) { GameScene.Tap(x, y, seconds); }
 
     static void Continue() { Tap(0, -200, 5f); Assert.NotNull(GameController.Instance.CurrentScene); }
 

@@ -43,6 +43,24 @@ public static class GameScene
     /// <summary>The log lines that report an exception or an error.</summary>
     public static string[] Errors() { return Debug.Messages.FindAll(m => m.StartsWith("Exception:") || m.StartsWith("Error:")).ToArray(); }
 
+    /// <summary>Registers the room prefab LoadScene instantiates: the scene root with its two layers and camera prefab.</summary>
+    public static ECScene Room(string name)
+    {
+        var room = Engine.MarkTemplate(new GameObject(name)).AddComponent<ECScene>();
+        new GameObject("Background").AddComponent<ECBackgroundLayer>().transform.SetParent(room.transform);
+        new GameObject("Events").AddComponent<ECEventLayer>().transform.SetParent(room.transform);
+        room.SceneCameraPrefab = Engine.MarkTemplate(new GameObject("SceneCamera")).AddComponent<Camera>();
+        Assets.Register("scenes/" + name, room.gameObject);
+        return room;
+    }
+
+    /// <summary>Taps the UI at world (x, y) and lets the game react for the given seconds.</summary>
+    public static void Tap(float x, float y, float seconds = 0.5f)
+    {
+        InputDriver.Tap(new Vector2(x + 360, y + 640));
+        Run(seconds);
+    }
+
     /// <summary>The first live object of the type in the scene (an instantiated panel, say), or null.</summary>
     public static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
 }

@@ -10,22 +10,13 @@ public class JobTests
     static void PlaySavedGame(Action prefs = null)
     {
         GameScene.Start(GameScene.NewPrefs(() => { PlayerPrefs.SetInt("IsHasGameData", 1); if (prefs != null) prefs(); }));
-        var room = Engine.MarkTemplate(new GameObject("room_f")).AddComponent<ECScene>();
-        new GameObject("Background").AddComponent<ECBackgroundLayer>().transform.SetParent(room.transform);
-        new GameObject("Events").AddComponent<ECEventLayer>().transform.SetParent(room.transform);
-        room.SceneCameraPrefab = Engine.MarkTemplate(new GameObject("SceneCamera")).AddComponent<Camera>();
-        Assets.Register("scenes/room_f", room.gameObject);
+        GameScene.Room("room_f");
         GameScene.Run(1f);
         Tap(0, -200, 5f);                               // title: Continue
         Assert.NotNull(GameController.Instance.CurrentScene);
     }
 
-    // Taps the UI at world (x, y) and lets the panels react.
-    static void Tap(float x, float y, float seconds = 0.5f)
-    {
-        InputDriver.Tap(new Vector2(x + 360, y + 640));
-        GameScene.Run(seconds);
-    }
+    static void Tap(float x, float y, float seconds = 0.5f) { GameScene.Tap(x, y, seconds); }
 
     static void Escape()
     {
