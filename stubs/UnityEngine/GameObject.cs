@@ -37,8 +37,8 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (mActiveSelf == value) return;
-            if (value) { mActiveSelf = true; Engine.Activated(this); }
-            else { Engine.Deactivating(this); mActiveSelf = false; }
+            mActiveSelf = value;
+            Engine.Refresh(this);
         }
 
         public Component AddComponent(Type type)

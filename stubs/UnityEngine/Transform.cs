@@ -26,7 +26,6 @@ namespace UnityEngine
         {
             if (ReferenceEquals(p, mParent)) return;
             Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
-            bool wasActive = gameObject.activeInHierarchy;
             if (mParent != null) mParent.mChildren.Remove(this);
             mParent = p;
             if (p != null) p.mChildren.Add(this);
@@ -36,7 +35,7 @@ namespace UnityEngine
                 Vector3 ps = p == null ? Vector3.one : p.lossyScale;
                 mLocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             }
-            StandIn.Engine.Reparented(gameObject, wasActive);
+            StandIn.Engine.Refresh(gameObject);
         }
 
         public Transform Find(string n)

@@ -285,9 +285,10 @@ public class iTween : MonoBehaviour
     static bool TakesInt(GameObject go, string name)
     {
         foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
-            for (Type t = mb.GetType(); t != null; t = t.BaseType)
-                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == name && m.GetParameters().Length == 1) return m.GetParameters()[0].ParameterType == typeof(int);
+        {
+            MethodInfo m = UnityEngine.StandIn.Engine.FindMethod(mb.GetType(), name, 1);
+            if (m != null) return m.GetParameters()[0].ParameterType == typeof(int);
+        }
         return false;
     }
 

@@ -107,17 +107,10 @@ namespace UnityEngine.StandIn
             sBehaviours.Add(mb);
             RefreshBehaviour(mb);
         }
-        internal static void Activated(GameObject go) { Refresh(go); }
-        internal static void Deactivating(GameObject go)
-        {
-            go.mActiveSelf = false;
-            Refresh(go);
-            go.mActiveSelf = true;
-        }
-        internal static void Reparented(GameObject go, bool wasActive) { if (wasActive != go.activeInHierarchy || !go.IsTemplate) Refresh(go); }
         internal static void EnabledChanged(Behaviour b) { if (b is MonoBehaviour mb) RefreshBehaviour(mb); }
 
-        static void Refresh(GameObject go)
+        /// <summary>Brings the life cycle of the object's behaviours and those under it in line with their active state.</summary>
+        internal static void Refresh(GameObject go)
         {
             if (sLoading > 0 || go.IsTemplate) return;
             foreach (Component c in go.mComponents.ToArray()) if (c is MonoBehaviour mb) RefreshBehaviour(mb);
