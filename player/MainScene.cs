@@ -10,6 +10,8 @@ using Object = UnityEngine.Object;
 public static class MainScene
 {
     static readonly int UI = LayerMask.NameToLayer("UI");
+    // The GUI and its camera sit where no room is (rooms stay at the origin), so a UI raycast never hits a room.
+    const float GuiY = 10000;
     static readonly List<GameObject> sRoots = new List<GameObject>();
     static PlayerDatas sPlayer;
 
@@ -35,7 +37,7 @@ public static class MainScene
         gm.sound.SoundList = Array.ConvertAll(Enum.GetNames(typeof(Sounds)), n => new SoundPackage { Key = n, Sound = Clip(n) });
         gm.sound.MusicList = Array.ConvertAll(Enum.GetNames(typeof(Musics)), n => new MusicPackage { Key = n, Music = n });
         gm.display = Add<DisplayManager>("DisplayManager", gm.transform);
-        gm.display.UICamera = Cam("UICamera", gm.display.transform);
+        gm.display.UICamera = Cam("UICamera", gm.display.transform, GuiY);
         gm.display.GameCamera = Cam("GameCamera", gm.display.transform);
         gm.display.GameCamera.tag = "MainCamera";
         gm.localize = Add<LocalizeManager>("LocalizeManager", gm.transform);
@@ -59,7 +61,9 @@ public static class MainScene
         gm.display.HiddenAtStart = Gui();
 
         var effects = Add<EffectController>("EffectController", null);
-        effects.TouchEffectPrefab = Template(Add<Transform>("TouchEffect", null)).gameObject;
+        var touch = Template(Add<AutoDestroy>("TouchEffect", null));
+        touch.LifeTime = 1f;
+        effects.TouchEffectPrefab = touch.gameObject;
         effects.CoinEffectPrefab = Template(Add<tk2dSprite>("CoinEffect", null)).gameObject;
         effects.CoinCountPrefab = Template(Add<CoinCountEffect>("CoinCount", null));
         effects.EyeEffectPrefab = Template(Add<tk2dSprite>("EyeEffect", null)).gameObject;
@@ -75,7 +79,7 @@ public static class MainScene
     // GUIGroup with its panels and prefabs; gives the objects the display hides at start (awake, then hidden).
     static GameObject[] Gui()
     {
-        var gui = Add<GUIGroup>("GUIGroup", null);
+        var gui = Add<GUIGroup>("GUIGroup", null, 0, GuiY);
         gui.gameObject.layer = UI;
         Transform g = gui.transform;
         gui.FadeTime = 1f;
@@ -86,6 +90,8 @@ public static class MainScene
         title.ButtonParent = Add<Transform>("Buttons", title.transform, 0, -200);
         title.ContinueButton = Btn(title.ButtonParent, "GameContinue", 0, 0, 300).gameObject;
         Buttons(title.ButtonParent, 300, ("GameStart", 0, -70), ("Setting", 0, -140));
+        Buttons(title.transform, 160, ("Review", -200, -450), ("Achivment", 0, -450), ("EdgesApps", 200, -450),
+            ("jusou_link_1", -100, -550), ("jusou_link_2", 100, -550), ("ShowSave", -300, 580));
 
         var hud = gui.HUD = Panel<HUDPanel>("HUDPanel", g, 0, ("Hint", 0, -580), ("Shop", 140, -580), ("Scrap", 280, -580), ("Setting", 300, 580));
         hud.gameObject.SetActive(true);
@@ -98,11 +104,21 @@ public static class MainScene
         hud.VideoAdsX2 = Btn(hud.transform, "Movie", -280, 580).gameObject;
         hud.CoinIcon = Add<tk2dSprite>("CoinIcon", hud.transform, -160, 580).transform;
         hud.CoinValue = CoinLabel(hud.transform);
+        Btn<LightButton>(hud.transform, "Light", 160, 580);
+        Btn(hud.transform, "Exit", 0, 450);
+        var nico = Add<NicoNicoUI>("NicoNicoUI", hud.transform);
+        Set(nico, "startRecordingButton", Btn(nico.transform, "StartRecording", 20, 580).gameObject);
+        Set(nico, "stopRecordingButton", Btn(nico.transform, "StopRecording", 20, 580).gameObject);
+        foreach (Button b in nico.GetComponentsInChildren<Button>(true)) b.Receiver = nico.gameObject;
+        nico.CameraLeftTop = Add<Transform>("CameraLeftTop", nico.transform, 120, 520);
+        nico.CameraRightBottom = Add<Transform>("CameraRightBottom", nico.transform, 360, 280);
+        nico.CommentLeftTop = Add<Transform>("CommentLeftTop", nico.transform, -360, 640);
+        nico.CommentRightBottom = Add<Transform>("CommentRightBottom", nico.transform, 360, -640);
 
         var bag = gui.Bag = Panel<BagPanel>("BagPanel", g, -10, ("Equip", 0, -400), ("Combine", -200, -400), ("Dismantle", 200, -400), ("Hide", 300, 560));
         bag.gameObject.SetActive(true);
         bag.Offset = new Vector3(120, 120, 0);
-        bag.ItemsParent = Add<Transform>("Items", bag.transform, -240, 300);
+        bag.ItemsParent = Add<Transform>("Items", Add<Transform>("Page", bag.transform, -240, 300));
         bag.BagButton = Btn(bag.transform, "Bag", -280, -580, 100, "Hide").GetComponent<tk2dSprite>();
         bag.BackButton = Btn(bag.transform, "Back", 0, -500).gameObject;
         bag.TopLeft = Add<Transform>("TopLeft", bag.transform, -360, 640);
@@ -122,8 +138,12 @@ public static class MainScene
             map.MapButtons[i] = Btn(map.transform, "Floor" + (i + 1), -240 + i * 160, -500).GetComponent<tk2dSprite>();
             map.MapButtons[i].SetSprite("btn_floor" + (i + 1) + "d");
         }
-        map.MapObjectsParent = Add<Transform>("MapObjects", map.transform).gameObject;
+        var mapObject = Add<MapObject>("MapObjects", map.transform);
+        mapObject.PinchMin = 0.5f;
+        mapObject.PinchMax = 2f;
+        map.MapObjectsParent = mapObject.gameObject;
         map.MapObjects = Array.ConvertAll(new[] { "floor1", "floor2", "floor3", "floor4", "floorb1" }, n => Add<tk2dSprite>(n, map.MapObjectsParent.transform).gameObject);
+        Add<tk2dSprite>("Highlight", Add<MapRoomName>("room_f", map.MapObjects[3].transform).transform);
         map.Me = Add<tk2dSprite>("Me", map.transform);
         map.Me.gameObject.AddComponent<Animation>();
 
@@ -154,6 +174,12 @@ public static class MainScene
         detail.gameObject.SetActive(true);
         detail.BagButton = Btn(detail.transform, "Bag", -280, -580).GetComponent<tk2dSprite>();
         detail.HelpButton = Btn(detail.transform, "Help", 0, -580).GetComponent<tk2dSprite>();
+        Btn<LightButton>(detail.transform, "Light", 140, 580);
+        detail.UnlockParent = Add<Transform>("UnlockParent", detail.transform, 0, -450).gameObject;
+        detail.UnlockText = Add<tk2dTextMesh>("UnlockText", detail.UnlockParent.transform, 0, 60);
+        detail.UnlockButtonText = Btn(detail.UnlockParent.transform, "Unlock", 0, 0, 300).gameObject.AddComponent<tk2dTextMesh>();
+        detail.HintParent = Add<Transform>("HintParent", detail.transform, 0, 450).gameObject;
+        Btn(detail.HintParent.transform, "Movie", 0, 0, 300);
         detail.ScreenShotCameraPrefab = Template(Cam("ScreenShotCamera", null));
 
         var setting = gui.Setting = Panel<SettingPanel>("SettingPanel", g, -50, ("Music", 0, 300), ("Sound", 0, 200), ("Vibration", 0, 100), ("Share", 0, 0),
@@ -176,10 +202,13 @@ public static class MainScene
         opening.SkipButton = Btn(opening.transform, "Skip", 280, 580).gameObject;
         opening.Steps = new OpeningStep[] { Add<OpeningStep1>("Step1", opening.transform), Add<OpeningStep2>("Step2", opening.transform),
             Add<OpeningStep3>("Step3", opening.transform), Add<OpeningStep4>("Step4", opening.transform), Add<OpeningStep5>("Step5", opening.transform) };
-        ((OpeningStep2)opening.Steps[1]).Text = MakeText(opening.Steps[1].transform);
-        ((OpeningStep5)opening.Steps[4]).Text = MakeText(opening.Steps[4].transform);
+        ((OpeningStep2)opening.Steps[1]).Text = MakeText(opening.Steps[1].transform, true);
+        ((OpeningStep5)opening.Steps[4]).Text = MakeText(opening.Steps[4].transform, true);
         var ending = gui.EndingPanelPrefab = Template(Panel<EndingPanel>("EndingPanel", null, 0, ("Share", -200, -500), ("GoJusou1", 0, -400), ("GoJusou2", 200, -400)));
         ending.BackButton = Btn(ending.transform, "BackButton", 0, -560, 300, "GoTitle");
+        ending.goodend_1 = Add<MeshRenderer>("goodend_1", ending.transform).gameObject;
+        ending.goodend_2 = Add<MeshRenderer>("goodend_2", ending.transform).gameObject;
+        ending.secret_1 = Add<MeshRenderer>("secret_1", ending.transform).gameObject;
         gui.ItemDetailPanelPrefab = Template(Panel<ItemDetailPanel>("ItemDetailPanel", null, 0, ("Hide", 0, -400)));
         var phone = gui.PhonePanelPerfab = Template(Panel<PhonePanel>("PhonePanel", null, 0));
         phone.AcceptButton = Btn(phone.transform, "Accept", -150, -400).gameObject;
@@ -189,10 +218,11 @@ public static class MainScene
         return new[] { hud.gameObject, bag.gameObject, detail.gameObject };
     }
 
-    // The subtitle panel: a typewriter on a sliced back, with a face sprite.
-    static TextPanel MakeText(Transform parent)
+    // The subtitle panel: a typewriter on a sliced back, with a face sprite; the opening's steps hold theirs active.
+    static TextPanel MakeText(Transform parent, bool active = false)
     {
         var text = Panel<TextPanel>("TextPanel", parent, -2);
+        text.gameObject.SetActive(active);
         text.transform.localPosition = new Vector3(0, -350, -2);
         text.Text = Add<Typewriter>("Typewriter", text.transform);
         text.Text.SpriteText = text.Text.GetComponent<tk2dTextMesh>();
@@ -249,12 +279,18 @@ public static class MainScene
     static T Template<T>(T c) where T : Component { Engine.MarkTemplate(c.gameObject); return c; }
 
     // Orthographic, half the screen height tall: one world unit is one pixel.
-    static Camera Cam(string name, Transform parent)
+    static Camera Cam(string name, Transform parent, float y = 0)
     {
-        Camera cam = Add<Camera>(name, parent, 0, 0, -1000);
+        Camera cam = Add<Camera>(name, parent, 0, y, -1000);
         cam.orthographic = true;
         cam.orthographicSize = Screen.height / 2f;
         return cam;
+    }
+
+    // A serialized private field, as the scene file sets it.
+    static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }
 
     static AudioClip Clip(string name) { return AudioClip.Create(name, 44100, 1, 44100, false); }

@@ -122,6 +122,7 @@ public class PlayerDatas : RuntimeData
         }
         
         this.coinCount = new EncryptedInt(Persistence.GetValue<string>(SaveKeys.CoinCount));
+        OnPropertyChanged("Coin", Coin);
         isEnableMusic = Persistence.GetValue<bool>(SaveKeys.IsEnableMusic, true);
         isEnableSound = Persistence.GetValue<bool>(SaveKeys.IsEnableSound, true);
         isEnableVibration = Persistence.GetValue<bool>(SaveKeys.IsEnableVibration, true);

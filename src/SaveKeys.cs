@@ -292,6 +292,7 @@ public enum SaveKeys
 	clear_item_key_blue,
 	clear_item_key_yellow,
 	clear_item_key_blad,
+	clear_item_flashlight2,
 	clear_f_desk_gimmick1,
 	clear_f_desk_gimmick2,
 	clear_f_desk_gimmick3,

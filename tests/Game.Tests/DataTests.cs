@@ -51,7 +51,7 @@ public class DataTests
         Assert.Equal("item_alarmclock", button.Name);
         Assert.False(gui.Bag.BackButton.activeSelf);
 
-        Tap(0, 0);                    // the item (page 0 sits at the centre): its detail, with a back side
+        Tap(-240, 300);               // the item (the page's first cell, top left): its detail, with a back side
         Assert.True(button.Selected);
         ItemImage detail = Assert.Single(gui.Bag.DetailItems);
         Assert.True(gui.Bag.BackButton.activeSelf);
@@ -138,8 +138,8 @@ public class DataTests
         GameScene.Room("floor4");
         GameScene.Run(1f);
 
-        Tap(0, -200);                 // title: GameContinue, into the saved room on the fourth floor
-        GameScene.Run(3f);
+        Tap(0, -200);                 // title: GameContinue, into the saved room on the fourth floor (its name shows for 4 s)
+        GameScene.Run(7f);
         Assert.Equal(3, Singleton<Navigation>.Instance.CurrentFloor);
         Tap(-140, -580);              // HUD: Map
         GameScene.Run(1f);

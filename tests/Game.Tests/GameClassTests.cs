@@ -6,7 +6,7 @@ using Xunit;
 
 public class GameClassTests
 {
-    // A saved game: the title shows with Continue, and Continue enters room_f (Navigation's default scene).
+    // A saved game: the title shows with Continue, and Continue enters room_f (Navigation's default scene), whose name shows for 4 s.
     static string SavedGame(Action more = null)
     {
         return GameScene.NewPrefs(() => { PlayerPrefs.SetInt("IsHasGameData", 1); if (more != null) more(); });
@@ -21,7 +21,7 @@ public class GameClassTests
 
     static void Tap(float x, float y, float seconds = 0.5f) { GameScene.Tap(x, y, seconds); }
 
-    static void Continue() { Tap(0, -200, 5f); Assert.NotNull(GameController.Instance.CurrentScene); }
+    static void Continue() { Tap(0, -200, 8f); Assert.NotNull(GameController.Instance.CurrentScene); }
 
     [Fact]
     public void ValuesOfEachKindAreReadBackAfterARestart()
@@ -70,14 +70,15 @@ public class GameClassTests
         Assert.Equal(PlayerPrefs.GetString("SaveDataPoolKeys"), row.SaveKey);
         string after = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
         Assert.InRange(row.Title.text, "Created: " + before, "Created: " + after);
-        Assert.InRange(row.LastSaveTime.text, "\n" + before, "\n" + after);   // room_f has no title text
+        Assert.InRange(row.LastSaveTime.text, "Front room\n" + before, "Front room\n" + after);
         Assert.True(row.IsUsing.activeSelf);
 
         // Progress after the save is undone by loading the slot.
         PlayerDatas.Instance.AddCoin(5);
         Singleton<Navigation>.Instance.Rotate(Directions.Back);
-        Tap(-200, 400, 3f);                             // the row's LoadGameData
+        Tap(-200, 400, 7f);                             // the row's LoadGameData, into the room again
         Assert.Equal(10, PlayerDatas.Instance.Coin);
+        Assert.Equal("x10", GUIGroup.Instance.HUD.CoinValue.text);
         Assert.Equal(Directions.Right, Singleton<Navigation>.Instance.CurrentDirection);
         Assert.False(panel.gameObject.activeSelf);
         Assert.NotNull(GameController.Instance.CurrentScene);
@@ -97,11 +98,14 @@ public class GameClassTests
         StartSavedGame(SavedGame());
         Assert.Equal("Use 3 coins to see this hint?", Strings.LK_BUY_HINT.Format(3));
         Assert.Equal("+5", Localize.TryFormat("LK_COIN_COUNT", 5));
-        Assert.Equal("", "LK_RN_ROOM_F".Format());
-        Assert.Null(Localize.TryFormat("LK_RN_ROOM_F"));
+        Assert.Equal("", "LK_RN_ROOM_X".Format());
+        Assert.Null(Localize.TryFormat("LK_RN_ROOM_X"));
 
-        Continue();                                     // so room_f shows no title
-        GameScene.Run(2f);
+        Tap(0, -200, 4f);                               // Continue: room_f's name shows a second after it loads
+        Assert.True(GUIGroup.Instance.Title.gameObject.activeSelf);
+        Assert.Equal("Front room", GUIGroup.Instance.Title.Title.text);
+        Assert.True(GameController.Instance.IsLock);
+        GameScene.Run(4f);
         Assert.False(GUIGroup.Instance.Title.gameObject.activeSelf);
         Assert.False(GameController.Instance.IsLock);
         Assert.Empty(GameScene.Errors());

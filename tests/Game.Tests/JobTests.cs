@@ -12,7 +12,7 @@ public class JobTests
         GameScene.Start(GameScene.NewPrefs(() => { PlayerPrefs.SetInt("IsHasGameData", 1); if (prefs != null) prefs(); }));
         GameScene.Room("room_f");
         GameScene.Run(1f);
-        Tap(0, -200, 5f);                               // title: Continue
+        Tap(0, -200, 8f);                               // title: Continue; the room's name shows for 4 s
         Assert.NotNull(GameController.Instance.CurrentScene);
     }
 
@@ -94,7 +94,7 @@ public class JobTests
         BagPanel bag = GUIGroup.Instance.Bag;
         Tap(-280, -580);                                // HUD: Bag
         Assert.Equal(2, bag.Items.Count);
-        Tap(120, 0);                                    // the second item, item_choco1 (page 0 starts at the centre)
+        Tap(-120, 300);                                 // the second item, item_choco1 (the page starts top left)
         Assert.Equal("item_choco1", Assert.Single(bag.Selected).Name);
 
         Tap(200, -400);                                 // Dismantle
