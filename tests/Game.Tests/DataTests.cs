@@ -84,6 +84,9 @@ public class DataTests
         Assert.NotNull(ending);
         Assert.Equal("Completion: 25%", ending.CompleteRate.text);
         Assert.Equal(2, PlayerPrefs.GetInt("clear_good_end"));
+
+        GameScene.Run(14f);                             // 10 s in, the first image fades out over 3 s
+        Assert.Equal(0f, ending.goodend_1.GetComponent<MeshRenderer>().material.GetColor("_TintColor").a);
         Assert.Empty(GameScene.Errors());
     }
 

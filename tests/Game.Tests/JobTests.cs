@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -6,16 +5,6 @@ using Xunit;
 
 public class JobTests
 {
-    // A saved game entered through Continue into a bare room_f, so the HUD is up.
-    static void PlaySavedGame(Action prefs = null)
-    {
-        GameScene.Start(GameScene.NewPrefs(() => { PlayerPrefs.SetInt("IsHasGameData", 1); if (prefs != null) prefs(); }));
-        GameScene.Room("room_f");
-        GameScene.Run(1f);
-        Tap(0, -200, 8f);                               // title: Continue; the room's name shows for 4 s
-        Assert.NotNull(GameController.Instance.CurrentScene);
-    }
-
     static void Tap(float x, float y, float seconds = 0.5f) { GameScene.Tap(x, y, seconds); }
 
     static void Escape()
@@ -29,7 +18,7 @@ public class JobTests
     [Fact]
     public void ANewHintShowsTheBadgeAndIsReadFromTheHintList()
     {
-        PlaySavedGame(() => PlayerPrefs.SetInt("hint_01", 2));
+        GameScene.PlaySavedGame(() => PlayerPrefs.SetInt("hint_01", 2));
         GameString.SetString("LK_HINT_03_CONTENT", SystemLanguage.English, "Look under the desk.");
         HUDPanel hud = GUIGroup.Instance.HUD;
         Assert.False(hud.NewHintIcon.activeSelf);
@@ -59,7 +48,7 @@ public class JobTests
     [Fact]
     public void AnObtainedScrapNoteIsListedAndReadInTheDetail()
     {
-        PlaySavedGame(() => PlayerPrefs.SetInt("LK_SCRAP_MEMO2", (int)ECEventStatus.Start));   // as ECScrapEvent leaves it
+        GameScene.PlaySavedGame(() => PlayerPrefs.SetInt("LK_SCRAP_MEMO2", (int)ECEventStatus.Start));   // as ECScrapEvent leaves it
         GameString.SetString("LK_SCRAP_MEMO2_TITLE", SystemLanguage.English, "Memo 2");
         GameString.SetString("LK_SCRAP_MEMO2_CONTENT", SystemLanguage.English, "The code is 0429.");
 
@@ -90,7 +79,7 @@ public class JobTests
     [Fact]
     public void DismantlingTheChocolateInTheBagGivesItsPartAndSetsTheStoryFlag()
     {
-        PlaySavedGame(() => PlayerPrefs.SetString("ItemControllerItems", "item_tape,item_choco1"));
+        GameScene.PlaySavedGame(() => PlayerPrefs.SetString("ItemControllerItems", "item_tape,item_choco1"));
         BagPanel bag = GUIGroup.Instance.Bag;
         Tap(-280, -580);                                // HUD: Bag
         Assert.Equal(2, bag.Items.Count);
@@ -110,7 +99,7 @@ public class JobTests
     [Fact]
     public void TheSettingsCopyrightOpensTheDeveloperPage()
     {
-        PlaySavedGame();
+        GameScene.PlaySavedGame();
         Tap(300, 580);                                  // HUD: Setting
         Assert.True(GUIGroup.Instance.Setting.gameObject.activeInHierarchy);
         Tap(0, -200);                                   // Copyright

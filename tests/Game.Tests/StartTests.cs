@@ -50,4 +50,43 @@ public class StartTests
         Assert.False(GUIGroup.Instance.HUD.gameObject.activeSelf);
         Assert.Empty(GameScene.Errors());
     }
+
+    [Fact]
+    public void AfterTheFirstClearTheTitleShowsItsNoticeOnce()
+    {
+        string prefs = GameScene.NewPrefs(() =>
+        {
+            PlayerPrefs.SetInt("IsHasGameData", 1);
+            PlayerPrefs.SetInt("GameClearedCount", 1);
+        });
+        GameScene.Start(prefs);
+        GameScene.Run(1f);
+        Transform dialogs = GUIGroup.Instance.DialogParent;
+        MessageDialog dialog = dialogs.GetComponentInChildren<MessageDialog>();
+        Assert.Equal("You have cleared the game.", dialog.Text.text);
+        GameScene.Tap(0, -100);                         // OK
+        Assert.Equal(0, dialogs.childCount);
+
+        GameScene.Start(prefs);
+        GameScene.Run(1f);
+        Assert.Equal(0, GUIGroup.Instance.DialogParent.childCount);
+        Assert.Empty(GameScene.Errors());
+    }
+
+    [Fact]
+    public void TheTitleLinksOpenTheirPagesAndTheHiddenEntryOpensTheSaveSlotsOnTheEleventhTap()
+    {
+        GameScene.Start(GameScene.NewPrefs(() => PlayerPrefs.SetInt("IsHasGameData", 1)));
+        GameScene.Run(1f);
+        GameScene.Tap(-100, -550);                      // the first link
+        Assert.Contains("Log: Application.OpenURL https://play.google.com/store/apps/details?id=com.example.horror", Debug.Messages);
+        GameScene.Tap(-200, -450);                      // Review: the store page, through the Android side
+        Assert.Contains(Debug.Messages, m => m.Contains(".shareToStore(Review, Would you like to review this game?)"));
+
+        for (int i = 0; i < 10; i++) GameScene.Tap(-300, 580, 0.1f);
+        Assert.False(GUIGroup.Instance.SaveData.gameObject.activeSelf);
+        GameScene.Tap(-300, 580);
+        Assert.True(GUIGroup.Instance.SaveData.gameObject.activeInHierarchy);
+        Assert.Empty(GameScene.Errors());
+    }
 }
