@@ -157,8 +157,7 @@ public static class MainScene
         hint.MovieButton = Btn(hint.transform, "ShowMovie", 100, -500, 300).GetComponent<tk2dSprite>();
         hint.HintParent = Add<Transform>("Hints", hint.transform, 0, 400);
         hint.CoinLabel = CoinLabel(hint.transform);
-        hint.Detail = Panel<HintDetailPanel>("HintDetailPanel", hint.transform, -10, ("Hide", 300, 560));
-        hint.Detail.transform.Find("Hide").GetComponent<Button>().Receiver = hint.Detail.gameObject;
+        hint.Detail = Panel<HintDetailPanel>("HintDetailPanel", g, -25, ("Hide", 300, 560));   // also shown from a puzzle's movie hint
         var hintItem = Template(Btn<HintItem>(null, "HintItem", 0, 0, 600, "ShowHint"));
         hintItem.Receiver = hintItem.gameObject;
         hint.HintItemPrefab = hintItem;

@@ -114,6 +114,29 @@ public class SceneTests
     }
 
     [Fact]
+    public void APuzzlesMovieHintShowsTheHintOnceTheVideoIsWatched()
+    {
+        GameScene.PlaySavedGame(null, room =>
+        {
+            var puzzle = Engine.MarkTemplate(new GameObject("Puzzle")).AddComponent<ECDetailEventData>();
+            puzzle.Hint = "LK_HINT_03";
+            GameScene.Event<ECDetailEvent>(room, "", 0, 0).ECDetailEventDataPrefabs = new[] { puzzle };
+        });
+        Tap(0, 0);                                      // the puzzle
+        Assert.True(GUIGroup.Instance.Detail.HintParent.activeSelf);
+        Tap(0, 450);                                    // the movie hint: the ad plays to its end
+        Assert.Equal(1, FlagManager.Instance.GetFlagStatus("LK_HINT_03"));
+        Assert.False(GUIGroup.Instance.Detail.HintParent.activeSelf);
+        HintDetailPanel hint = GUIGroup.Instance.Hint.Detail;
+        Assert.True(hint.gameObject.activeInHierarchy);
+        Assert.Equal("Hint 3", hint.Title.text);
+        Tap(300, 560);                                  // its Hide: back to the puzzle
+        Assert.False(hint.gameObject.activeSelf);
+        Assert.True(GUIGroup.Instance.Detail.gameObject.activeInHierarchy);
+        Assert.Empty(GameScene.Errors());
+    }
+
+    [Fact]
     public void TheOpeningTypesItsFirstLineAndItsNoLeadsToEndingZeroAndBackToTheTitle()
     {
         GameScene.Start();
