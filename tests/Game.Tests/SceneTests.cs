@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -9,6 +10,18 @@ public class SceneTests
     static void Tap(float x, float y, float seconds = 0.5f) { GameScene.Tap(x, y, seconds); }
 
     static ECScene Room { get { return GameController.Instance.CurrentScene; } }
+
+    // A saved game in room_f, where a detail event at the centre opens a puzzle that `set` fills in, and the puzzle opened.
+    static void OpenPuzzle(Action<ECDetailEventData> set)
+    {
+        GameScene.PlaySavedGame(null, room =>
+        {
+            var puzzle = Engine.MarkTemplate(new GameObject("Puzzle")).AddComponent<ECDetailEventData>();
+            set(puzzle);
+            GameScene.Event<ECDetailEvent>(room, "", 0, 0).ECDetailEventDataPrefabs = new[] { puzzle };
+        });
+        Tap(0, 0);                                      // the puzzle in the room
+    }
 
     [Fact]
     public void ACoinTappedInARoomFliesToTheHudAndAddsToTheBalance()
@@ -87,14 +100,8 @@ public class SceneTests
     [Fact]
     public void APricedPuzzleIsUnlockedWithCoinsAndOffersTheShopWhenThereAreTooFew()
     {
-        GameScene.PlaySavedGame(null, room =>
-        {
-            var puzzle = Engine.MarkTemplate(new GameObject("Puzzle")).AddComponent<ECDetailEventData>();
-            puzzle.Price = 8;
-            GameScene.Event<ECDetailEvent>(room, "", 0, 0).ECDetailEventDataPrefabs = new[] { puzzle };
-        });
+        OpenPuzzle(puzzle => puzzle.Price = 8);
         DetailPanel detail = GUIGroup.Instance.Detail;
-        Tap(0, 0);                                      // the puzzle in the room
         Assert.True(detail.gameObject.activeInHierarchy);
         Assert.True(detail.UnlockParent.activeSelf);
         Assert.Equal("Unlock this puzzle for 8 coins.", detail.UnlockText.text);
@@ -116,13 +123,7 @@ public class SceneTests
     [Fact]
     public void APuzzlesMovieHintShowsTheHintOnceTheVideoIsWatched()
     {
-        GameScene.PlaySavedGame(null, room =>
-        {
-            var puzzle = Engine.MarkTemplate(new GameObject("Puzzle")).AddComponent<ECDetailEventData>();
-            puzzle.Hint = "LK_HINT_03";
-            GameScene.Event<ECDetailEvent>(room, "", 0, 0).ECDetailEventDataPrefabs = new[] { puzzle };
-        });
-        Tap(0, 0);                                      // the puzzle
+        OpenPuzzle(puzzle => puzzle.Hint = "LK_HINT_03");
         Assert.True(GUIGroup.Instance.Detail.HintParent.activeSelf);
         Tap(0, 450);                                    // the movie hint: the ad plays to its end
         Assert.Equal(1, FlagManager.Instance.GetFlagStatus("LK_HINT_03"));
