@@ -118,6 +118,9 @@ public static class MainScene
         var bag = gui.Bag = Panel<BagPanel>("BagPanel", g, -10, ("Equip", 0, -400), ("Combine", -200, -400), ("Dismantle", 200, -400), ("Hide", 300, 560));
         bag.gameObject.SetActive(true);
         bag.Offset = new Vector3(120, 120, 0);
+        bag.SpaceOfPage = Screen.width;
+        bag.LockPanel = Add<BoxCollider2D>("LockPanel", bag.transform, 0, 0, -5).gameObject;
+        bag.LockPanel.GetComponent<BoxCollider2D>().size = new Vector2(Screen.width, Screen.height);
         bag.ItemsParent = Add<Transform>("Items", Add<Transform>("Page", bag.transform, -240, 300));
         bag.BagButton = Btn(bag.transform, "Bag", -280, -580, 100, "Hide").GetComponent<tk2dSprite>();
         bag.BackButton = Btn(bag.transform, "Back", 0, -500).gameObject;

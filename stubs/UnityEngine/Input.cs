@@ -65,6 +65,9 @@ namespace UnityEngine.StandIn
             ReleaseMouse();
         }
 
+        /// <summary>Sets an axis (e.g. "Mouse ScrollWheel") from the next frame on.</summary>
+        public static void SetAxis(string axisName, float value) { sPending.Add(() => Input.sAxes[axisName] = value); }
+
         /// <summary>Sets the touches seen in the next frame (empty for none).</summary>
         public static void SetTouches(params Touch[] touches) { sPending.Add(() => { Input.sTouches.Clear(); Input.sTouches.AddRange(touches); }); }
 

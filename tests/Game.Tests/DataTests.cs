@@ -57,7 +57,9 @@ public class DataTests
         Assert.True(gui.Bag.BackButton.activeSelf);
 
         Tap(0, -500);                 // Back: the image turns over
+        Tap(-240, 300);               // a tap on the item during the turn is held off
         GameScene.Run(1f);
+        Assert.True(button.Selected);
         Assert.True(detail.IsBack);
         Assert.Equal("item_alarmclock_b", detail.Image.material.mainTexture.name);
         Assert.False(gui.Bag.LockPanel.activeSelf);

@@ -168,7 +168,8 @@ public class SceneTests
     [Fact]
     public void TheBagHoldsFiveItemsInARowOnTheScreenAndTheFifthIsTapped()
     {
-        GameScene.PlaySavedGame(() => PlayerPrefs.SetString("ItemControllerItems", "item_tape,item_book,item_magnet,item_key,item_bar"));
+        GameScene.PlaySavedGame(() => PlayerPrefs.SetString("ItemControllerItems",
+            "item_tape,item_book,item_magnet,item_key,item_bar,item_battery,item_alarmclock,item_tvcon1,item_tvcon2,item_glassball,item_driver"));
         BagPanel bag = GUIGroup.Instance.Bag;
         Tap(-280, -580);                                // HUD: Bag
         Tap(240, 300);                                  // the fifth item, the row's last
@@ -192,6 +193,13 @@ public class SceneTests
         InputDriver.ReleaseMouse();
         GameScene.Run(0.1f);
         Assert.Equal(new Vector3(100, -50, 0), map.MapObjectsParent.transform.localPosition);
+
+        MapObject mapObject = map.MapObjectsParent.GetComponent<MapObject>();
+        InputDriver.SetAxis("Mouse ScrollWheel", 0.1f); // one notch of the wheel: one frame
+        Engine.Step(1f / 60f);
+        InputDriver.SetAxis("Mouse ScrollWheel", 0f);
+        GameScene.Run(0.1f);
+        Assert.Equal(1f + mapObject.PinchTolerance, mapObject.transform.localScale.x);
         Assert.Empty(GameScene.Errors());
     }
 
