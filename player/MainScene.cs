@@ -119,8 +119,7 @@ public static class MainScene
         bag.gameObject.SetActive(true);
         bag.Offset = new Vector3(120, 120, 0);
         bag.SpaceOfPage = Screen.width;
-        bag.LockPanel = Add<BoxCollider2D>("LockPanel", bag.transform, 0, 0, -5).gameObject;
-        bag.LockPanel.GetComponent<BoxCollider2D>().size = new Vector2(Screen.width, Screen.height);
+        bag.LockPanel = Cover("LockPanel", bag.transform, -5).gameObject;
         bag.ItemsParent = Add<Transform>("Items", Add<Transform>("Page", bag.transform, -240, 300));
         bag.BagButton = Btn(bag.transform, "Bag", -280, -580, 100, "Hide").GetComponent<tk2dSprite>();
         bag.BackButton = Btn(bag.transform, "Back", 0, -500).gameObject;
@@ -246,8 +245,7 @@ public static class MainScene
     static MessageDialog Dialog()
     {
         var dialog = Template(Panel<MessageDialog>("MessageDialog", null, 0));
-        dialog.Background = Add<BoxCollider2D>("Background", dialog.transform, 0, 0, 1).gameObject;
-        dialog.Background.GetComponent<BoxCollider2D>().size = new Vector2(Screen.width, Screen.height);
+        dialog.Background = Cover("Background", dialog.transform, 1).gameObject;
         dialog.Text = Add<tk2dTextMesh>("Text", dialog.transform, 0, 100);
         dialog.Yes = DialogButton(dialog, "Yes", -150);
         dialog.No = DialogButton(dialog, "No", 150);
@@ -307,9 +305,17 @@ public static class MainScene
         panel.LayerMask = 1 << UI;
         panel.gameObject.SetActive(parent == null);
         if (z < -2 && parent != null)
-            Add<BoxCollider2D>("Back", panel.transform, 0, 0, 1).size = new Vector2(Screen.width, Screen.height);
+            Cover("Back", panel.transform, 1);
         Buttons(panel.transform, 160, buttons);
         return panel;
+    }
+
+    // A screen-sized collider that takes the taps behind (z 1) or in front of (z < 0) a panel's buttons.
+    static BoxCollider2D Cover(string name, Transform parent, float z)
+    {
+        BoxCollider2D box = Add<BoxCollider2D>(name, parent, 0, 0, z);
+        box.size = new Vector2(Screen.width, Screen.height);
+        return box;
     }
 
     static List<Button> Buttons(Transform parent, float w, params (string name, float x, float y)[] buttons)
