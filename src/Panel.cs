@@ -63,9 +63,9 @@ public class Panel : PanelBase
     public GameObject Background;
     public GameObject Foreground;
     /// <summary>
-    /// Only the foreground's longest tween (delay plus time) carries the completion callback, so
-    /// Showed is set once, when the last foreground tween ends. Background tweens never end the
-    /// show.
+    /// Only the foreground's longest enabled tween (delay plus time) carries the completion
+    /// callback, so Showed is set once, when the last foreground tween ends. Background tweens never
+    /// end the show; with no foreground parameters the panel is Showed at once.
     /// </summary>
     protected virtual void StartShow()
     {
@@ -110,7 +110,7 @@ public class Panel : PanelBase
                 hash["delay"] = backAP.MoveDelay;
                 hash["easeType"] = backAP.MoveEaseType;
                 hash["ignoretimescale"] = backAP.MoveIgnoreTimeScale;
-                iTween.MoveFrom(Background.gameObject, hash);
+                iTween.MoveTo(Background.gameObject, hash);
             }
             if (backAP.EnableScale)
             {
@@ -129,13 +129,13 @@ public class Panel : PanelBase
             // Each channel's end time is delay plus duration, for example a delay of 0.2 and a
             // time of 0.5 give 0.7. Index order 0..3 is color, move, scale, rotation and must
             // match the maxMinTimes checks below.
-            times[0] = foreAP.ColorTime + foreAP.ColorDelay;
-            times[1] = foreAP.MoveTime + foreAP.MoveDelay;
-            times[2] = foreAP.ScaleTime + foreAP.ScaleDelay;
-            times[3] = foreAP.RotationTime + foreAP.RotationDelay;
+            times[0] = foreAP.EnableColor ? foreAP.ColorTime + foreAP.ColorDelay : -1;
+            times[1] = foreAP.EnableMove ? foreAP.MoveTime + foreAP.MoveDelay : -1;
+            times[2] = foreAP.EnableScale ? foreAP.ScaleTime + foreAP.ScaleDelay : -1;
+            times[3] = foreAP.EnableRotation ? foreAP.RotationTime + foreAP.RotationDelay : -1;
 
-            // Disabled channels still take part in the comparison. If the longest channel is
-            // disabled, no enabled tween gets oncomplete and Status stays Showing.
+            // Disabled channels count as -1, so the longest channel is always an enabled one and
+            // its tween gets oncomplete.
             int[] maxMinTimes = GetMaxMinIndex(times);
             // With every foreground channel off, the panel completes at once and any background
             // tweens keep running on their own.
@@ -219,11 +219,15 @@ public class Panel : PanelBase
             }
 
         }
+        else
+        {
+            OnForeComplete();
+        }
     }
     /// <summary>
     /// On hide the background and foreground channels are compared together across 8 slots, and the
-    /// longest one calls OnBackComplete, which deactivates the panel. A null side leaves its four
-    /// slots at 0.
+    /// longest enabled one calls OnBackComplete, which deactivates the panel. A null side or a
+    /// disabled channel leaves its slot at -1.
     /// </summary>
     protected virtual void StartHide()
     {
@@ -238,28 +242,32 @@ public class Panel : PanelBase
             return;
         }
 
-        float[] times = new float[8];
+        float[] times = new float[] { -1, -1, -1, -1, -1, -1, -1, -1 };
 
         if (backAP != null)
         {
 
-            times[0] = backAP.ColorDelay + backAP.ColorTime;
-            times[1] = backAP.MoveDelay + backAP.MoveTime;
-            times[2] = backAP.ScaleDelay + backAP.ScaleTime;
-            times[3] = backAP.RotationDelay + backAP.RotationTime;
+            times[0] = backAP.EnableColor ? backAP.ColorDelay + backAP.ColorTime : -1;
+            times[1] = backAP.EnableMove ? backAP.MoveDelay + backAP.MoveTime : -1;
+            times[2] = backAP.EnableScale ? backAP.ScaleDelay + backAP.ScaleTime : -1;
+            // Slot 3, background rotation, stays -1: no background rotation tween is started below.
 
         }
         if (foreAP != null)
         {
-            times[4] = foreAP.ColorDelay + foreAP.ColorTime;
-            times[5] = foreAP.MoveDelay + foreAP.MoveTime;
-            times[6] = foreAP.ScaleDelay + foreAP.ScaleTime;
-            times[7] = foreAP.RotationDelay + foreAP.RotationTime;
+            times[4] = foreAP.EnableColor ? foreAP.ColorDelay + foreAP.ColorTime : -1;
+            times[5] = foreAP.EnableMove ? foreAP.MoveDelay + foreAP.MoveTime : -1;
+            times[6] = foreAP.EnableScale ? foreAP.ScaleDelay + foreAP.ScaleTime : -1;
+            times[7] = foreAP.EnableRotation ? foreAP.RotationDelay + foreAP.RotationTime : -1;
         }
 
-        // Slot 3, background rotation, can be the maximum, but no background rotation tween is
-        // started below. In that case nothing calls OnBackComplete.
         int[] maxMinTimes = GetMaxMinIndex(times);
+        // With every channel off the panel deactivates and becomes Hided at once.
+        if (times[maxMinTimes[0]] < 0)
+        {
+            OnBackComplete();
+            return;
+        }
 
 
         if (backAP != null)

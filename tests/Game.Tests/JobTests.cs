@@ -106,4 +106,35 @@ public class JobTests
         Assert.Contains("Log: Application.OpenURL http://www.developer.example", Debug.Messages);
         Assert.Empty(GameScene.Errors());
     }
+
+    [Fact]
+    public void APanelsAnimationsEndShownOrHiddenWhateverChannelIsLongest()
+    {
+        GameScene.PlaySavedGame();
+        var setting = GUIGroup.Instance.Setting;
+        setting.Background = setting.transform.Find("Back").gameObject;
+        setting.Foreground = setting.transform.Find("Copyright").gameObject;
+        PanelAnimation Animation(PanelAnimationParameters back, PanelAnimationParameters fore)
+        {
+            var animation = ScriptableObject.CreateInstance<PanelAnimation>();
+            animation.Background = back;
+            animation.Foreground = fore;
+            return animation;
+        }
+        // The background alone slides up from below; the foreground's longest channel (color) is off.
+        setting.ShowAnimation = Animation(new PanelAnimationParameters { EnableMove = true, MoveFrom = new Vector3(0, -1280, 1), MoveTo = new Vector3(0, 0, 1), MoveTime = 0.2f }, null);
+        setting.HideAnimation = Animation(null, new PanelAnimationParameters { EnableMove = true, MoveFrom = new Vector3(0, -200, 0), MoveTo = new Vector3(0, -1280, 0), MoveTime = 0.2f, ColorTime = 1f });
+        Tap(300, 580);                                  // HUD: Setting
+        Assert.Equal(PanelBase.PanelStatus.Showed, setting.Status);
+        Assert.Equal(new Vector3(0, 0, 1), setting.Background.transform.localPosition);
+        Tap(300, 560, 1.5f);                            // Hide
+        Assert.Equal(PanelBase.PanelStatus.Hided, setting.Status);
+        Assert.False(setting.gameObject.activeSelf);
+        setting.ShowAnimation = Animation(null, new PanelAnimationParameters { EnableMove = true, MoveFrom = new Vector3(0, -1280, 0), MoveTo = new Vector3(0, -200, 0), MoveTime = 0.2f, RotationTime = 1f });
+        Tap(300, 580, 1.5f);
+        Assert.Equal(PanelBase.PanelStatus.Showed, setting.Status);
+        Tap(0, -200);                                   // Copyright
+        Assert.Contains("Log: Application.OpenURL http://www.developer.example", Debug.Messages);
+        Assert.Empty(GameScene.Errors());
+    }
 }
