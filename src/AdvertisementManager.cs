@@ -169,8 +169,8 @@ public class AdvertisementManager : Singleton<AdvertisementManager>
     }
 
     /// <summary>
-    /// callback must not be null: Unready is invoked at once when no ad is ready. Finished is
-    /// reported only for ShowResult.Finished; skipped or failed plays produce no callback.
+    /// callback must not be null: Unready is invoked at once when no ad is ready; a shown ad
+    /// reports Finished, Skipped or Failed.
     /// </summary>
     public void ShowMovie(System.Action<AdvertisementManager.MovieAdvertisementResult> callback)
     {
@@ -180,6 +180,8 @@ public class AdvertisementManager : Singleton<AdvertisementManager>
             options.resultCallback = r =>
             {
                 if (r == ShowResult.Finished) callback.Invoke(MovieAdvertisementResult.Finished);
+                else if (r == ShowResult.Skipped) callback.Invoke(MovieAdvertisementResult.Skipped);
+                else callback.Invoke(MovieAdvertisementResult.Failed);
             };
             // A null placement id shows the default placement.
             Advertisement.Show(null, options);
@@ -236,6 +238,7 @@ public class AdvertisementManager : Singleton<AdvertisementManager>
                 {
                     MovieAdvertisementResultCallback.Invoke(AdvertisementManager.MovieAdvertisementResult.Finished);
                 }
+                Native.OnMovieCompleted();
                 break;
 
             case AdfurikunMovieRewardUtility.ADF_MovieStatus.ERROR:
@@ -246,14 +249,9 @@ public class AdvertisementManager : Singleton<AdvertisementManager>
                 addLog("" + appName + ":動画を閉じた");
                 break;
 
-            // Unknown statuses return early, so they never reach Native.OnMovieCompleted.
             default:
                 return;
         }
-
-        // Runs after every recognised status, including NONE, PREPARE_SUCCESS and ERROR, not only
-        // FINISH.
-        Native.OnMovieCompleted();
     }
 
     /// <summary>

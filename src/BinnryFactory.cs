@@ -25,7 +25,7 @@ public class BinnryFactory {
 			try {
 				binformatter.Serialize(stream, serializeObj);
 
-				objectString = Convert.ToBase64String(stream.GetBuffer());
+				objectString = Convert.ToBase64String(stream.ToArray());
 			} catch (System.Runtime.Serialization.SerializationException e) {
 				Console.WriteLine ("Failed to serialize. Reason: " + e.Message);
 				throw;

@@ -105,7 +105,7 @@ public class CsvReader : IDisposable
 					if (!this.isQuotedField && columnStr.Length == 0) {
 						this.isQuotedField = true;
 						continue;
-					} else if (this.isQuotedField && i + 1 >= currLine.Length) {
+					} else if (i + 1 >= currLine.Length) {
 						this.isQuotedField = false;
 						continue;
 					}

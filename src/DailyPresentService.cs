@@ -54,12 +54,15 @@ public class DailyPresentService
     {
         string LastLoginDate = Persistence.GetValue<string>(SaveKeys.LastLoginDate, string.Empty);
         string nowDate = DateTime.ToString("yyyy/MM/dd");
+        ContinuousLoginDays = Persistence.GetValue(SaveKeys.ContinuousLoginDays, ContinuousLoginDays);
 
         if (LastLoginDate != nowDate)
         {
             Persistence.SetValue(SaveKeys.LastLoginDate, DateTime.ToString("yyyy/MM/dd"));
 
-            if (ContinuousMaxDays < ContinuousLoginDays)
+            // Past the longest streak, or after a missed day, the count starts again.
+            if (ContinuousMaxDays < ContinuousLoginDays
+                || (LastLoginDate.Length > 0 && LastLoginDate != DateTime.AddDays(-1).ToString("yyyy/MM/dd")))
             {
                 ContinuousLoginDays = 1;
             }

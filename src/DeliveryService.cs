@@ -79,7 +79,8 @@ public class DeliveryService
 
         if (request.isDone && callback != null)
         {
-            if (request.text.StartsWith("*"))
+            // A failed request is answered like a "*" reply, with no deliveryman.
+            if (!string.IsNullOrEmpty(request.error) || request.text.StartsWith("*"))
             {
                 callback(null);
             }

@@ -77,6 +77,10 @@ public class FlagManager
         // Resetting a flag to 0 never fires triggers.
         if (status == 0)
         {
+            if (autoCommit)
+            {
+                Commit();
+            }
             return;
         }
 

@@ -246,7 +246,7 @@ public class GameController : GameControllerBase
         yield return new WaitForSeconds(delay);
         if (fade)
         {
-            Singleton<GUIGroup>.Instance.FadeOut(1f);
+            Singleton<GUIGroup>.Instance.FadeIn(1f);
             yield return new WaitForSeconds(1f);
         }
 
@@ -294,6 +294,11 @@ public class GameController : GameControllerBase
             Singleton<Navigation>.Instance.CurrentFloor = 3;
             Persistence.SetValue(SaveKeys.CurrentFloor, Singleton<Navigation>.Instance.CurrentFloor);
         }
+        else if (scene == "floorb1")
+        {
+            Singleton<Navigation>.Instance.CurrentFloor = 4;
+            Persistence.SetValue(SaveKeys.CurrentFloor, Singleton<Navigation>.Instance.CurrentFloor);
+        }
 
         Persistence.SetValue(SaveKeys.CurrentScene, scene);
         Persistence.SetValue(SaveKeys.CurrentSource, source);
@@ -303,6 +308,9 @@ public class GameController : GameControllerBase
         Singleton<GUIGroup>.Instance.HUD.Show();
         Singleton<GUIGroup>.Instance.Text.Show();
         Singleton<GUIGroup>.Instance.HUD.Fomat();
+
+        loadScene.Initialize(false);
+        NotificationCenter.Instance.PostNotification("CHANGE_SCENE", scene);
 
         if (fade)
         {

@@ -74,6 +74,11 @@ public class NicoNicoUI : MonoBehaviour
         NicoNico.SharedInstance.StoppedRecording += OnStoppedPublishing;
     }
 
+    void OnDestroy()
+    {
+        UnregisterCallbacks();
+    }
+
     void UnregisterCallbacks()
     {
         NicoNico.SharedInstance.ReadyForPublishing -= OnReadyForPublishing;

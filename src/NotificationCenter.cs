@@ -32,6 +32,9 @@ public class NotificationCenter
 						obs = Observers [index];
 						if (obs.Name == name) {
 								obs.Selector (param);
+								// An observer removed in its callback leaves the next one at this index.
+								if (index < Observers.Count && Observers [index] != obs)
+										index--;
 						}
 				}
 		}

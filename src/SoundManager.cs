@@ -87,8 +87,11 @@ public class SoundManager : MonoBehaviour
 	
 	public void PlayBGM (Musics clipIndex, bool loop, float fade)
 	{
-		// Asking for the track already playing does nothing, so it doesn't restart.
+		// Asking for the track already playing doesn't restart it; one fading out or faded out by
+		// StopBGM(fadeTime) plays on at full volume.
 		if(BGMPlayer.isPlaying && BGMPlayer.clip.name == clipIndex.ToString () ){
+			iTween.Stop(gameObject);
+			BGMPlayer.volume = 1.0f;
 			return;
 		}
 		
@@ -136,7 +139,8 @@ public class SoundManager : MonoBehaviour
 	
 	public void StopBGM (float fadeTime)
 	{
-		// Fades volume to 0 without stopping playback; the next PlayBGM sets volume back to 1.
+		// Fades volume to 0 without stopping playback; the next PlayBGM sets volume back to 1, also
+		// for the same track.
 		iTween.ValueTo(gameObject, iTween.Hash("from", 1,"to", 0 , 
 			"onupdate", "OnBGMFade",
 			"easetype", iTween.EaseType.linear,
@@ -214,7 +218,7 @@ public class SoundManager : MonoBehaviour
 	public void PlayLoopSE (Sounds index)
 	{
 		// -1 means loop until stopped.
-		PlayLoopSE (index, -1);
+		PlayLoopSE (index, -1f);
 	}
 	
 	public void PlayLoopSE (Sounds index, float time)

@@ -22,11 +22,17 @@ public class DataTests
         FlagManager.Instance.SetFlagStatus("love_mark_03", FlagStatus.Touched, true, true);
         Assert.Equal(FlagStatus.Complete, FlagManager.Instance.GetFlagStatus("clear_love_mark_03"));
         Assert.Equal(0, FlagManager.Instance.GetFlagStatus("clear_love_mark_04"));
+        var heard = new System.Collections.Generic.List<object>();   // an observer leaving in its callback doesn't keep the next from hearing
+        NotificationCenter.Instance.AddObserver(heard, f => NotificationCenter.Instance.RemoveObserver(heard, "MSG_FLAG_UPDATED"), "MSG_FLAG_UPDATED");
+        NotificationCenter.Instance.AddObserver(prefs, f => heard.Add(f), "MSG_FLAG_UPDATED");
+        FlagManager.Instance.SetFlagStatus("love_mark_01", 0, true, true);     // a reset saved at once
+        Assert.Equal(new object[] { "love_mark_01" }, heard);
 
         GameScene.Start(prefs);
         Assert.Equal(FlagStatus.Complete, FlagManager.Instance.GetFlagStatus("clear_love_mark_03"));
         Assert.Equal(FlagStatus.Touched, FlagManager.Instance.GetFlagStatus("love_mark_03"));
-        Assert.Equal(2, PlayerDatas.GetCurrentMarkCount());
+        Assert.Equal(0, FlagManager.Instance.GetFlagStatus("love_mark_01"));
+        Assert.Equal(1, PlayerDatas.GetCurrentMarkCount());
         Assert.Empty(GameScene.Errors());
     }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using ADF_MovieStatus = AdfurikunMovieRewardUtility.ADF_MovieStatus;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -100,6 +102,8 @@ public class GameClassTests
         Assert.Equal("+5", Localize.TryFormat("LK_COIN_COUNT", 5));
         Assert.Equal("", "LK_RN_ROOM_X".Format());
         Assert.Null(Localize.TryFormat("LK_RN_ROOM_X"));
+        // A row whose last field ends in a stray quote is read, the quote dropped.
+        Assert.Equal(new List<string> { "LK_X", "5" }, new CsvReader(new System.Text.StringBuilder("LK_X,5\"\r\nLK_Y,6")).ReadRow());
 
         Tap(0, -200, 4f);                               // Continue: room_f's name shows a second after it loads
         Assert.True(GUIGroup.Instance.Title.gameObject.activeSelf);
@@ -136,6 +140,53 @@ public class GameClassTests
         Assert.True(shop.MovieButton.activeSelf);
         Assert.Equal(1, GameController.Instance.movieCount);
         Assert.Equal(1, Persistence.GetValue<int>(SaveKeys.MovieCount));
+
+        // The reward SDK's statuses: only a finished movie is reported to the Android side.
+        Predicate<string> completed = m => m.EndsWith(".onMovieCompleted()");
+        int count = Debug.Messages.FindAll(completed).Count;
+        foreach (var status in new[] { ADF_MovieStatus.PREPARE_SUCCESS, ADF_MovieStatus.START, ADF_MovieStatus.CLOSE, ADF_MovieStatus.FINISH })
+            Singleton<AdvertisementManager>.Instance.MovieRewardCallback(new ArrayList { status, "app", "key" });
+        Assert.Equal(count + 1, Debug.Messages.FindAll(completed).Count);
+        Assert.Empty(GameScene.Errors());
+    }
+
+    [Fact]
+    public void MusicFadedOutPlaysAgainWhenAskedForAndAnUntimedLoopLoopsAShortSound()
+    {
+        StartSavedGame(SavedGame());
+        SoundManager sound = GameManager.Sound;
+        Assert.Equal("bgm_title", sound.BGMPlayer.clip.name);
+        sound.StopBGM(2f);                              // as Continue and New Game fade it
+        GameScene.Run(2.5f);
+        sound.PlayBGM(Musics.bgm_title);
+        GameScene.Run(0.5f);
+        Assert.Equal(1f, sound.BGMPlayer.volume);
+
+        sound.mSoundList[Sounds.se_ashioto].Sound = AudioClip.Create("se_ashioto", 22050, 1, 44100, false);
+        sound.PlayLoopSE(Sounds.se_ashioto);              // footsteps, half a second long
+        GameScene.Run(2f);
+        Assert.True(sound.LoopSEPlayer.isPlaying);
+        Assert.Empty(GameScene.Errors());
+    }
+
+    class PresentReceiver : MonoBehaviour { public int Count; void Present() { Count++; } }
+
+    [Fact]
+    public void TheLoginStreakStartsAgainAfterAMissedDayAndOutlivesARestart()
+    {
+        StartSavedGame(SavedGame());
+        var receiver = new GameObject("Receiver").AddComponent<PresentReceiver>();
+        DailyPresentService Login(string day)
+        {
+            var service = new DailyPresentService { TestDate = day, Receiver = receiver.gameObject, Method = "Present" };
+            service.GetDailyPresent();
+            return service;
+        }
+        Login("2026/12/01");
+        Login("2026/12/02");                            // a present for the second day
+        Assert.Equal(2, Login("2026/12/04").ContinuousLoginDays);   // a day missed: the count starts again
+        Assert.Equal(3, Login("2026/12/05").ContinuousLoginDays);
+        Assert.Equal(3, receiver.Count);
         Assert.Empty(GameScene.Errors());
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -94,6 +95,23 @@ public class SceneTests
         Assert.Equal(new object[] { "floor4", "room_f", 10, 3, Directions.Right, 3 },
             new object[] { nav.CurrentScene, nav.CurrentSource, nav.CurrentX, nav.CurrentY, nav.CurrentDirection, nav.CurrentFloor });
         Assert.Equal(10, PlayerPrefs.GetInt("CurrentX"));
+        Assert.Empty(GameScene.Errors());
+    }
+
+    [Fact]
+    public void GoingToTheBasementWithAFadeDarkensLoadsAndStartsTheRoomThenShowsIt()
+    {
+        GameScene.PlaySavedGame();
+        GameScene.Room("floorb1");
+        GameController.Instance.GoToScene("floorb1", "room_f", true);
+        GameScene.Run(0.9f);
+        Assert.True(GUIGroup.Instance.FadeSprite.color.a > 0.9f);     // the old room goes dark
+        GameScene.Run(2f);
+        Assert.Equal("floorb1(Clone)", Room.name);
+        Assert.NotNull(Room.SceneCamera);                               // the room is initialized
+        Assert.Equal(4, Singleton<Navigation>.Instance.CurrentFloor);
+        Assert.Equal(4, PlayerPrefs.GetInt("CurrentFloor"));
+        Assert.Equal(0f, GUIGroup.Instance.FadeSprite.color.a);
         Assert.Empty(GameScene.Errors());
     }
 
@@ -218,6 +236,12 @@ public class SceneTests
         Assert.True(stop.activeSelf);
         Tap(20, 580);                                   // stop
         Assert.True(start.activeSelf);
+
+        NicoNicoUI ui = nico.GetComponent<NicoNicoUI>();
+        UnityEngine.Object.Destroy(nico.gameObject);    // the SDK outlives the UI and calls it no more
+        GameScene.Run(0.1f);
+        var handlers = (Delegate)typeof(NicoNico).GetField("StartedPublishing", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(NicoNico.SharedInstance);
+        Assert.DoesNotContain(handlers == null ? new Delegate[0] : handlers.GetInvocationList(), d => d.Target == (object)ui);
         Assert.Empty(GameScene.Errors());
     }
 }
