@@ -494,7 +494,7 @@ public class BagPanel : UpdateMeshColorPanel {
                 {
                     CurrentPage++;
                     if (CurrentPage >= TotalPageCount) {
-                        CurrentPage = TotalPageCount - 1;
+                        CurrentPage = Mathf.Max(TotalPageCount - 1, 0);
                     }
                     UpdatePage();
                 }

@@ -179,6 +179,23 @@ public class SceneTests
     }
 
     [Fact]
+    public void AnEmptyBagDraggedLeftStaysOnItsFirstPage()
+    {
+        GameScene.PlaySavedGame();
+        BagPanel bag = GUIGroup.Instance.Bag;
+        Tap(-280, -580);                                // HUD: Bag, with no items
+        InputDriver.PressMouse(new Vector2(500, 800));
+        GameScene.Run(0.1f);
+        InputDriver.MoveMouse(new Vector2(200, 800));   // leftward, past the scroll distance
+        GameScene.Run(0.1f);
+        InputDriver.ReleaseMouse();
+        GameScene.Run(1f);
+        Assert.Equal(0, bag.CurrentPage);
+        Assert.Equal(0f, bag.ItemsParent.localPosition.x);
+        Assert.Empty(GameScene.Errors());
+    }
+
+    [Fact]
     public void TheMapLightsTheCurrentRoomAndIsDragged()
     {
         GameScene.PlaySavedGame(() => PlayerPrefs.SetInt("IsShowMap", 1));
