@@ -287,6 +287,7 @@ public class PanelBase : MonoBehaviour
             // Pops the top entry rather than removing this panel specifically. Sub-panels must
             // close in LIFO order, or the wrong panel leaves the stack.
             Owner.SubPanels.Pop();
+            Owner = null;
         }
     }
 

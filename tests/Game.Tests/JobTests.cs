@@ -33,6 +33,7 @@ public class JobTests
         Assert.Equal(4, FlagManager.Instance.GetFlagStatus("hint_03"));
         Assert.Equal(4, PlayerPrefs.GetInt("hint_01"));
 
+        hints.Push(hints.Detail);                       // the list holds the detail it opens
         Tap(0, 300);                                    // the second row: hint_03
         Assert.True(hints.Detail.gameObject.activeInHierarchy);
         Assert.Equal("Look under the desk.", hints.Detail.Content.text);
@@ -40,6 +41,9 @@ public class JobTests
         Tap(300, 560);                                  // the detail's Hide
         Assert.False(hints.Detail.gameObject.activeSelf);
         Assert.True(hints.gameObject.activeSelf);
+        Tap(0, 300);                                    // opened again without a new push, and hidden
+        Tap(300, 560);
+        Assert.False(hints.Detail.gameObject.activeSelf);
         Escape();
         Assert.False(hints.gameObject.activeSelf);
         Assert.Empty(GameScene.Errors());
