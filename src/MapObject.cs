@@ -90,10 +90,10 @@ public class MapObject : MonoBehaviour
 		if (Input.touchCount > 0) {
 			if (Input.GetTouch (0).phase == TouchPhase.Began || Input.GetTouch (1).phase == TouchPhase.Began) {
 				master = TouchPhase.Began;
-			} else if (Input.GetTouch (0).phase == TouchPhase.Stationary || Input.GetTouch (1).phase == TouchPhase.Stationary) {
-				master = TouchPhase.Stationary;
 			} else if (Input.GetTouch (0).phase == TouchPhase.Moved || Input.GetTouch (1).phase == TouchPhase.Moved) {
 				master = TouchPhase.Moved;
+			} else if (Input.GetTouch (0).phase == TouchPhase.Stationary || Input.GetTouch (1).phase == TouchPhase.Stationary) {
+				master = TouchPhase.Stationary;
 			}
 			touch0Pos = GameManager.Display.UICamera.ScreenToWorldPoint (Input.GetTouch (0).position);
 			touch1Pos = GameManager.Display.UICamera.ScreenToWorldPoint (Input.GetTouch (1).position);

@@ -217,6 +217,17 @@ public class SceneTests
         InputDriver.SetAxis("Mouse ScrollWheel", 0f);
         GameScene.Run(0.1f);
         Assert.Equal(1f + mapObject.PinchTolerance, mapObject.transform.localScale.x);
+
+        // A pinch with one finger held still: 120 apart, then 180; the scale goes half of 60 / 300.
+        InputDriver.SetTouches(new Touch { position = new Vector2(300, 640), phase = TouchPhase.Began },
+            new Touch { fingerId = 1, position = new Vector2(420, 640), phase = TouchPhase.Began });
+        Engine.Step(1f / 60f);
+        InputDriver.SetTouches(new Touch { position = new Vector2(300, 640), phase = TouchPhase.Stationary },
+            new Touch { fingerId = 1, position = new Vector2(480, 640), phase = TouchPhase.Moved });
+        Engine.Step(1f / 60f);
+        InputDriver.SetTouches();
+        GameScene.Run(0.1f);
+        Assert.Equal(1.2, mapObject.transform.localScale.x, 4);
         Assert.Empty(GameScene.Errors());
     }
 
