@@ -158,7 +158,7 @@ public class Typewriter : MonoBehaviour
         {
             if (this.SpriteText.inlineStyling == true && this.Text[this.CurrentChar] == '^')
             {
-                for (var i = 0; i < 10; ++i)
+                for (var i = 0; i < 10 && CurrentChar < Text.Length; ++i)
                 {
                     sb.Append(this.Text[CurrentChar++]);
                 }

@@ -166,6 +166,19 @@ public class SceneTests
     }
 
     [Fact]
+    public void AStyledLineEndingInAShortColourMarkIsTypedToItsEnd()
+    {
+        GameScene.PlaySavedGame();
+        GameString.SetString("LK_STYLED", SystemLanguage.English, "$$Red ^cf00f");
+        Typewriter typewriter = GUIGroup.Instance.Text.Text;
+        typewriter.SpriteText.inlineStyling = true;
+        GUIGroup.Instance.Text.Show("LK_STYLED");
+        GameScene.Run(4f);
+        Assert.Equal("Red ^cf00f", typewriter.SpriteText.text);
+        Assert.Empty(GameScene.Errors());
+    }
+
+    [Fact]
     public void TheBagHoldsFiveItemsInARowOnTheScreenAndTheFifthIsTapped()
     {
         GameScene.PlaySavedGame(() => PlayerPrefs.SetString("ItemControllerItems",
