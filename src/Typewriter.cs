@@ -113,6 +113,7 @@ public class Typewriter : MonoBehaviour
             return;
         }
         isRunning = true;
+        IsCompleted = false;
         this.Text = text;
         if (sb.Length > 0)
         {
