@@ -66,7 +66,7 @@ public class AccessibleLineRenderer : MonoBehaviour
 
 			// A point is added only after the pointer moves more than PointSpace units from the
 			// last one. Lists with fewer than two points never grow here.
-			if (Vector2.Distance(p, hit) > PointSpace)
+			if (Vector2.Distance(p + transform.position, hit) > PointSpace)
 			{
 				// The world point is appended, then overwritten with its offset from this
 				// transform, so vertices hold local offsets.
