@@ -35,7 +35,7 @@ public class ECRBoxPanelEvent : ECEvent
 		
 		// Only shows the lower layer when the battery is on but the combined layer was not chosen
 		// above, so the two never show together.
-		if(!this.room_r_main_both.activeInHierarchy && FlagManager.Instance.GetFlagStatus(ECEventFlags.set_item_battery_on) == FlagStatus.UnLocked)
+		if(!this.room_r_main_both.activeSelf && FlagManager.Instance.GetFlagStatus(ECEventFlags.set_item_battery_on) == FlagStatus.UnLocked)
 		{
 			this.room_r_main_down.SetActive(true);
 		}
