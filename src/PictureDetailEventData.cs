@@ -101,8 +101,7 @@ public class PictureDetailEventData : ECDetailEventData
                 {
 					var item = GameManager.Instantiate<PictureDetailEventItem>(PuzzleItemPrefab);
 					item.transform.SetParent(PuzzleItemParent);
-					// GetPosition uses only GridSize steps, so Space shifts startX and startY but
-					// not the gap between tiles.
+					// GetPosition steps by GridSize plus Space, as startX and startY count them.
 					item.transform.localPosition = GetPosition(y,x);
 					item.GetComponent<BoxCollider2D> ().size = new Vector2 (GridSize.x,GridSize.y);
 					// Every value other than Ana must be a valid index into Textures.
@@ -121,7 +120,7 @@ public class PictureDetailEventData : ECDetailEventData
     }
 
 	public Vector3 GetPosition(int y,int x){
-		return new Vector3(x * GridSize.x + startX, -y * GridSize.y + startY);
+		return new Vector3(x * (GridSize.x + Space) + startX, -y * (GridSize.y + Space) + startY);
 	}
     protected override void Update()
     {
