@@ -22,6 +22,7 @@ public class ECEvent : MonoBehaviour
 		if(Round > PlayerDatas.Instance.GameClearedCount)
 		{
 			Destroy(this.gameObject);
+			return;
 		}
 		
 		if(Flag == "None")
