@@ -181,6 +181,7 @@ public class PushButtonDetailEventData : ECDetailEventData
     public void TapLight(PushButtonItem item)
     {
         ChangeLightState(item);
+        SaveGame();
 
         if (Check())
         {
