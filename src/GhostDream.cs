@@ -41,4 +41,9 @@ public class GhostDream : MonoBehaviour
         material.SetColor("_Color", _Color);
         material.SetFloat("_Distortion", Distortion);
     }
+
+    void OnDestroy()
+    {
+        if (SCMaterial != null) Destroy(SCMaterial);
+    }
 }
