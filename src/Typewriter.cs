@@ -113,6 +113,7 @@ public class Typewriter : MonoBehaviour
             return;
         }
         isRunning = true;
+        IsCompleted = false;
         this.Text = text;
         if (sb.Length > 0)
         {
@@ -158,7 +159,7 @@ public class Typewriter : MonoBehaviour
         {
             if (this.SpriteText.inlineStyling == true && this.Text[this.CurrentChar] == '^')
             {
-                for (var i = 0; i < 10; ++i)
+                for (var i = 0; i < 10 && CurrentChar < Text.Length; ++i)
                 {
                     sb.Append(this.Text[CurrentChar++]);
                 }

@@ -184,6 +184,19 @@ public class SceneTests
     }
 
     [Fact]
+    public void AStyledLineEndingInAShortColourMarkIsTypedToItsEnd()
+    {
+        GameScene.PlaySavedGame();
+        GameString.SetString("LK_STYLED", SystemLanguage.English, "$$Red ^cf00f");
+        Typewriter typewriter = GUIGroup.Instance.Text.Text;
+        typewriter.SpriteText.inlineStyling = true;
+        GUIGroup.Instance.Text.Show("LK_STYLED");
+        GameScene.Run(4f);
+        Assert.Equal("Red ^cf00f", typewriter.SpriteText.text);
+        Assert.Empty(GameScene.Errors());
+    }
+
+    [Fact]
     public void TheBagHoldsFiveItemsInARowOnTheScreenAndTheFifthIsTapped()
     {
         GameScene.PlaySavedGame(() => PlayerPrefs.SetString("ItemControllerItems",
@@ -193,6 +206,23 @@ public class SceneTests
         Tap(240, 300);                                  // the fifth item, the row's last
         Assert.Equal("item_bar", Assert.Single(bag.Selected).Name);
         Assert.Equal("Bar", Assert.Single(bag.DetailItems).Text.text);
+        Assert.Empty(GameScene.Errors());
+    }
+
+    [Fact]
+    public void AnEmptyBagDraggedLeftStaysOnItsFirstPage()
+    {
+        GameScene.PlaySavedGame();
+        BagPanel bag = GUIGroup.Instance.Bag;
+        Tap(-280, -580);                                // HUD: Bag, with no items
+        InputDriver.PressMouse(new Vector2(500, 800));
+        GameScene.Run(0.1f);
+        InputDriver.MoveMouse(new Vector2(200, 800));   // leftward, past the scroll distance
+        GameScene.Run(0.1f);
+        InputDriver.ReleaseMouse();
+        GameScene.Run(1f);
+        Assert.Equal(0, bag.CurrentPage);
+        Assert.Equal(0f, bag.ItemsParent.localPosition.x);
         Assert.Empty(GameScene.Errors());
     }
 
@@ -218,6 +248,17 @@ public class SceneTests
         InputDriver.SetAxis("Mouse ScrollWheel", 0f);
         GameScene.Run(0.1f);
         Assert.Equal(1f + mapObject.PinchTolerance, mapObject.transform.localScale.x);
+
+        // A pinch with one finger held still: 120 apart, then 180; the scale goes half of 60 / 300.
+        InputDriver.SetTouches(new Touch { position = new Vector2(300, 640), phase = TouchPhase.Began },
+            new Touch { fingerId = 1, position = new Vector2(420, 640), phase = TouchPhase.Began });
+        Engine.Step(1f / 60f);
+        InputDriver.SetTouches(new Touch { position = new Vector2(300, 640), phase = TouchPhase.Stationary },
+            new Touch { fingerId = 1, position = new Vector2(480, 640), phase = TouchPhase.Moved });
+        Engine.Step(1f / 60f);
+        InputDriver.SetTouches();
+        GameScene.Run(0.1f);
+        Assert.Equal(1.2, mapObject.transform.localScale.x, 4);
         Assert.Empty(GameScene.Errors());
     }
 
