@@ -23,8 +23,8 @@ public class DataTests
         Assert.Equal(FlagStatus.Complete, FlagManager.Instance.GetFlagStatus("clear_love_mark_03"));
         Assert.Equal(0, FlagManager.Instance.GetFlagStatus("clear_love_mark_04"));
         var heard = new System.Collections.Generic.List<object>();   // an observer leaving in its callback doesn't keep the next from hearing
-        NotificationCenter.Instance.AddObserver(heard, f => NotificationCenter.Instance.RemoveObserver(heard, "MSG_FLAG_UPDATED"), "MSG_FLAG_UPDATED");
-        NotificationCenter.Instance.AddObserver(prefs, f => heard.Add(f), "MSG_FLAG_UPDATED");
+        NotificationCenter.Instance.AddObserver(this, f => NotificationCenter.Instance.RemoveObserver(this, "MSG_FLAG_UPDATED"), "MSG_FLAG_UPDATED");
+        NotificationCenter.Instance.AddObserver(heard, f => heard.Add(f), "MSG_FLAG_UPDATED");
         FlagManager.Instance.SetFlagStatus("love_mark_01", 0, true, true);     // a reset saved at once
         Assert.Equal(new object[] { "love_mark_01" }, heard);
 

@@ -12,6 +12,16 @@ public class SceneTests
 
     static ECScene Room { get { return GameController.Instance.CurrentScene; } }
 
+    // Presses at one screen point, moves to another and lets go in the frame after.
+    static void Drag(Vector2 from, Vector2 to)
+    {
+        InputDriver.PressMouse(from);
+        GameScene.Run(0.1f);
+        InputDriver.MoveMouse(to);
+        GameScene.Run(0.1f);
+        InputDriver.ReleaseMouse();
+    }
+
     // A saved game in room_f, where a detail event at the centre opens a puzzle that `set` fills in, and the puzzle opened.
     static void OpenPuzzle(Action<ECDetailEventData> set)
     {
@@ -215,11 +225,7 @@ public class SceneTests
         GameScene.PlaySavedGame();
         BagPanel bag = GUIGroup.Instance.Bag;
         Tap(-280, -580);                                // HUD: Bag, with no items
-        InputDriver.PressMouse(new Vector2(500, 800));
-        GameScene.Run(0.1f);
-        InputDriver.MoveMouse(new Vector2(200, 800));   // leftward, past the scroll distance
-        GameScene.Run(0.1f);
-        InputDriver.ReleaseMouse();
+        Drag(new Vector2(500, 800), new Vector2(200, 800));    // leftward, past the scroll distance
         GameScene.Run(1f);
         Assert.Equal(0, bag.CurrentPage);
         Assert.Equal(0f, bag.ItemsParent.localPosition.x);
@@ -234,11 +240,7 @@ public class SceneTests
         MapPanel map = GUIGroup.Instance.Map;
         Assert.True(map.MapObjects[3].transform.Find("room_f").GetChild(0).gameObject.activeSelf);
 
-        InputDriver.PressMouse(new Vector2(360, 640));
-        GameScene.Run(0.1f);
-        InputDriver.MoveMouse(new Vector2(460, 590));
-        GameScene.Run(0.1f);
-        InputDriver.ReleaseMouse();
+        Drag(new Vector2(360, 640), new Vector2(460, 590));
         GameScene.Run(0.1f);
         Assert.Equal(new Vector3(100, -50, 0), map.MapObjectsParent.transform.localPosition);
 
